@@ -14,7 +14,6 @@ using PhotoSlip.Public;
 using PhotoSlip.CustContrls.FileListView;
 using System.IO;
 using System.Drawing.Imaging;
-using PhotoSlip.Tools;
 
 namespace PhotoSlip
 {
@@ -57,8 +56,8 @@ namespace PhotoSlip
             this.cropEdit1 = new PhotoSlip.CustContrls.Crop.CropEdit();
             this.RightBtn = new PhotoSlip.CustContrls.NewButton();
             this.LeftBtn = new PhotoSlip.CustContrls.NewButton();
-            this.ApplyBtn = new PhotoSlip.CustContrls.ImageButton();
-            this.ResetBtn = new PhotoSlip.CustContrls.ImageButton();
+            this.ApplyBtn = new PhotoSlip.CustContrls.NewButton();
+            this.ResetBtn = new PhotoSlip.CustContrls.NewButton();
             this.EffectPan = new System.Windows.Forms.Panel();
             this.EffectView = new PhotoSlip.CustContrls.EffectView.EffectView();
             this.TranPan = new System.Windows.Forms.Panel();
@@ -401,8 +400,8 @@ namespace PhotoSlip
         private Timer timer1;
         public NewButton MoveLeftBtn;
         public NewButton MoveRightBtn;
-        private ImageButton ResetBtn;
-        private ImageButton ApplyBtn;
+        private NewButton ResetBtn;
+        private NewButton ApplyBtn;
         private NewButton LeftBtn;
         private NewButton RightBtn;
         private NewButton CropBtn;

@@ -379,6 +379,7 @@ namespace PhotoSlip
             public UserSetInforD UsetInforD;
             public UserSetInforDD UsetInforDD;
             public bool DDD;// 是否是加载的DDD模版
+            [MarshalAs(UnmanagedType.IUnknown)]
             public ArrayList ValueArr;// 用于存储模版上修改的节点信息
         }
         public static List<IntPtr> CustomDictList = new List<IntPtr>(); // 保存用户自定义模版路径的连接表

@@ -2,7 +2,7 @@ namespace PhotoSlip
 {
     using PhotoSlip.CustContrls;
     using PhotoSlip.converter;
-    using SysSetInfo;
+    using static PhotoSlip.SysSetInfo;
     using System;
     using System.ComponentModel;
     using System.Collections;

@@ -2,7 +2,7 @@ using PublicUntility;
 using System;
 using System.Windows.Forms;
 
-namespace PhotoSlip
+namespace ProjectInfoManager
 {
     /// <summary>
     /// Holds per-user and program-relative paths. Every property stays null until LoadSysSetInfo

@@ -24,6 +24,11 @@ namespace PhotoSlip
         /// Sending WM_SYSCOMMAND with SC_MOVE + HTCAPTION after ReleaseCapture makes Windows drag
         /// the window as if its caption were held.
         /// </summary>
+        /// <summary>
+        /// WParam of WM_SIZE: the window was restored, or minimized.
+        /// </summary>
+        public const int SIZE_RESTORED = 0;
+        public const int SIZE_MINIMIZED = 1;
         public const int HTCAPTION = 0x0002;
         public const int SC_SIZE = 0xF000;
         /// <summary>

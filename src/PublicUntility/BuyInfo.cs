@@ -1,4 +1,5 @@
 using System;
+using SkReg;
 using Microsoft.Win32;
 using System.IO;
 using PhotoSlip;
@@ -36,7 +37,7 @@ namespace PublicUntility
             string tempstr = string.Empty;
             string linkid = string.Empty;
             // A null LinkID fails this check and is still joined with "_".
-            if (ReleaseInfo.LinkID == "")
+            if (PhotoSlip.ReleaseInfo.LinkID == "")
             {
                 // The timestamp makes each link distinct; "hh" is a 12-hour clock, so morning and
                 // evening times share the same digits.
@@ -44,7 +45,7 @@ namespace PublicUntility
             }
             else
             {
-                linkid = ReleaseInfo.LinkID + "_" + DateTime.Now.ToString("yyyyMMddhhmmssffff");
+                linkid = PhotoSlip.ReleaseInfo.LinkID + "_" + DateTime.Now.ToString("yyyyMMddhhmmssffff");
 
             }
 
@@ -56,7 +57,7 @@ namespace PublicUntility
             if (IsR)
             {
                 // For the "Cus" product type the R branch returns an empty string.
-                if (!ReleaseInfo.ProductType.Equals("Cus"))
+                if (!PhotoSlip.ReleaseInfo.ProductType.Equals("Cus"))
                 {
                     string strGuid = string.Empty;
                     string strTemp2 = string.Empty;
@@ -66,7 +67,7 @@ namespace PublicUntility
                     RegistryKeys LMkeycs = new RegistryKeys("LOCAL_MACHINE");
 
                     //获取LIC键下BuyURL
-                    string lsURLstr = LMkeycs.GetRegVal(Buy_Key_Path + "\\" + ReleaseInfo.CompanyName + "\\" + ReleaseInfo.RegistName + "\\" + STR_GARLEZA_VERSION, Buy_Key_Str, strGuid);
+                    string lsURLstr = LMkeycs.GetRegVal(Buy_Key_Path + "\\" + PhotoSlip.ReleaseInfo.CompanyName + "\\" + PhotoSlip.ReleaseInfo.RegistName + "\\" + STR_GARLEZA_VERSION, Buy_Key_Str, strGuid);
                     if (!String.IsNullOrEmpty(lsURLstr))
                     {
                         tempstr = lsURLstr;
@@ -77,7 +78,7 @@ namespace PublicUntility
                         RegistryKeys cukeycs = new RegistryKeys("CURRENT_USER");
                         // This second read uses the same local-machine key and path as the one
                         // above.
-                        string URL1 = LMkeycs.GetRegVal(Buy_Key_Path + "\\" + ReleaseInfo.CompanyName + "\\" + ReleaseInfo.RegistName + "\\" + STR_GARLEZA_VERSION, Buy_Key_Str, strTemp2);
+                        string URL1 = LMkeycs.GetRegVal(Buy_Key_Path + "\\" + PhotoSlip.ReleaseInfo.CompanyName + "\\" + PhotoSlip.ReleaseInfo.RegistName + "\\" + STR_GARLEZA_VERSION, Buy_Key_Str, strTemp2);
                         if (!string.IsNullOrEmpty(URL1))
                         {
                             tempstr = URL1;
@@ -85,10 +86,10 @@ namespace PublicUntility
                         else
                         {
 
-                            tempstr = PRUCHASE_LINK_VIDEO + ReleaseInfo.CompanyID + "-" + ReleaseInfo.ProductID;
+                            tempstr = PRUCHASE_LINK_VIDEO + PhotoSlip.ReleaseInfo.CompanyID + "-" + PhotoSlip.ReleaseInfo.ProductID;
                             // The install command line is read from the current user's settings
                             // key to find an affiliate number in the installer file name.
-                            string valueInstallName = cukeycs.GetRegVal("Software\\" + ReleaseInfo.CompanyName + "\\" + ReleaseInfo.RegistName + "\\" + Buy_Setting_KeyName, Buy_InstallName_Key_Str, regStr);
+                            string valueInstallName = cukeycs.GetRegVal("Software\\" + PhotoSlip.ReleaseInfo.CompanyName + "\\" + PhotoSlip.ReleaseInfo.RegistName + "\\" + Buy_Setting_KeyName, Buy_InstallName_Key_Str, regStr);
 
                             string str1 = string.Empty;
 
@@ -146,7 +147,7 @@ namespace PublicUntility
             {
                 // The non-R link puts CompanyID in both the store and product parts, and adds the
                 // tracking id as "t=".
-                tempstr = PRUCHASE_LINK_VIDEO_H + ReleaseInfo.CompanyID + "&p=" + ReleaseInfo.CompanyID + "-" + ReleaseInfo.ProductID + "&q=1&v=0&d=0&" + linkid;
+                tempstr = PRUCHASE_LINK_VIDEO_H + PhotoSlip.ReleaseInfo.CompanyID + "&p=" + PhotoSlip.ReleaseInfo.CompanyID + "-" + PhotoSlip.ReleaseInfo.ProductID + "&q=1&v=0&d=0&" + linkid;
                 return tempstr;
             }
         }

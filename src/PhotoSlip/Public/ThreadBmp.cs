@@ -17,6 +17,14 @@ namespace PhotoSlip.Public
         fileInfo Fileinfor;
 
         /// <summary>
+        /// Renders for fileinfor on demand (GetImage), without sending anything.
+        /// </summary>
+        public ThreadBmp(fileInfo fileinfor)
+        {
+            Fileinfor = fileinfor;
+        }
+
+        /// <summary>
         /// 特效窗口线程滤镜图片获取
         /// </summary>
         public unsafe ThreadBmp(IntPtr Hanle, fileInfo fileinfor, bool OriginalBmp, bool SvaeThumBmp, Size size, Size thumsize)

@@ -14,7 +14,7 @@ namespace PhotoSlip.CustContrls.FileListView
     /// <summary>
     ///     自绘拖动多张图片预览
     /// </summary>
-    public class FileListView : UserControl
+    public partial class FileListView : UserControl
     {
         public delegate void ChangOrderDel();
 
