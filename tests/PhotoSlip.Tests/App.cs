@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PhotoSlip.Tests
+{
+    /// <summary>
+    /// Runs the program's own start (Program.Main) once, up to the registration window, and keeps
+    /// its static state (settings, templates, transitions) for the tests.
+    /// </summary>
+    public static class App
+    {
+        public static string StartCaptions;
+        public static bool StartedUnregistered;
+        public static readonly string BrowserLog = Path.Combine(Path.GetTempPath(), "photoslip-browser.log");
+
+        /// <summary>
+        /// Mono's own embedding call: the program's Application.StartupPath comes from argv[0].
+        /// </summary>
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        public static void Start()
+        {
+            if (StartCaptions != null)
+                return;
+            // The test host is the process's exe; point argv[0] at PhotoSlip.exe beside the tests,
+            // so the program finds its data as it does when started itself.
+            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PhotoSlip.exe") });
+            Environment.SetEnvironmentVariable("IEXPLORE_LOG", BrowserLog);
+            WhenShown<Regist>(regist =>
+            {
+                StartedUnregistered = ReleaseInfo.IsRegist == 1;
+                StartCaptions = string.Join("|", AllControls(regist).Select(c => c.Text));
+                regist.Close();
+            });
+            typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        /// <summary>
+        /// Runs action on the first visible form of type T, from a timer of the running message
+        /// loop (a modal dialog's loop included).
+        /// </summary>
+        public static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Dispose();
+                action(form);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Closes the next message window and gives its text, for a call that shows one.
+        /// </summary>
+        public static string MessageOf(Action show)
+        {
+            string text = null;
+            WhenShown<MsgBox>(box =>
+            {
+                text = box.MessageLab.Text.Trim();
+                box.Close();
+            });
+            show();
+            return text;
+        }
+
+        public static Control[] AllControls(Control root)
+        {
+            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c))).ToArray();
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void Call(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(owner, args);
+        }
+    }
+}
