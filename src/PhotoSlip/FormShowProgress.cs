@@ -84,10 +84,10 @@ namespace PhotoSlip
                     break;
 
 
-                // Message 1126 closes the window with DialogResult.OK, which is how a modal caller
-                // learns the work is done.
-                case 1126:
-                    DialogResult = DialogResult.OK;
+                // WM_FINISHONE closes the window: WParam 0 with DialogResult.OK, which is how a
+                // modal caller learns the work is done, 1 with Cancel when it failed.
+                case WM_FINISHONE:
+                    DialogResult = m.WParam.ToInt32() == 0 ? DialogResult.OK : DialogResult.Cancel;
                     this.Close();
                     break;
                 default:
