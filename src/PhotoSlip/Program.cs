@@ -185,6 +185,8 @@ namespace PhotoSlip
                                 vv.CustomName = Path.GetFileNameWithoutExtension(ff);
                                 vv.CustomPath = ff;
                                 vv.ValueArr = new System.Collections.ArrayList();
+                                // Mono keeps no object alive for the COM pointer the entry holds, so the list is held here.
+                                GCHandle.Alloc(vv.ValueArr);
                                 if (tmp3 != "3D")
                                     vv.DDD = false;
                                 else

@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using PhotoSlip.CustContrls.FileListView;
+using PhotoSlip.CustContrls.MusicView;
+using System.Runtime.InteropServices;
+using System.Text;
 using Xunit;
 
 namespace PhotoSlip.Tests
@@ -48,6 +51,50 @@ namespace PhotoSlip.Tests
             App.Call(PhotoList.FileItemList[0], "DelBtn_Click", null, EventArgs.Empty);
             Assert.Equal(2, PhotoList.FileItemList.Count);
             Assert.Equal(new[] { second.FileName, Photos.Make("c", 400, 300) }, Fun.FileInforList.Select(f => f.FileName));
+        }
+
+        [Fact]
+        public void AddAndDeleteMusic()
+        {
+            MusicView musicList = App.Field<MusicView>(main, "MusicList");
+            main.AddMusic(new[] { Photos.Track("one"), Photos.Track("two") });
+            Assert.Equal(new[] { "one.mp3", "two.mp3" }, musicList.ItemList.Select(item => item.Caption));
+            App.Call(musicList.ItemList[0], "Setting_IB_Click", null, EventArgs.Empty);
+            Assert.Equal("two.mp3", musicList.ItemList.Single().Caption);
+            Assert.Equal(Photos.Track("two"), Fun.MusicFileInforList.Single().FileName);
+        }
+
+        [Fact]
+        public void PublishPacksTheSlideshowIntoOneSwf()
+        {
+            main.AddPhotos(new[] { Photos.Make("a", 400, 300), Photos.Make("b", 300, 400) });
+            main.AddMusic(new[] { Photos.Track("one") });
+            Application.DoEvents();
+            Fun.CustomInfor template = (Fun.CustomInfor)Marshal.PtrToStructure(Fun.CustomInforSelected, typeof(Fun.CustomInfor));
+            string output = Path.Combine(Photos.Folder, "show.swf");
+            File.Delete(output);
+            Assert.Equal("Conversion succeeded.", App.MessageOf(() => main.Publish(output)));
+
+            byte[] swf = File.ReadAllBytes(output);
+            Assert.Equal("FWS", Encoding.ASCII.GetString(swf, 0, 3));
+            Assert.Equal(swf.Length, BitConverter.ToInt32(swf, 4));
+            int bits = swf[8] >> 3;
+            Func<int, int> field = n => Enumerable.Range(5 + n * bits, bits).Aggregate(0, (v, b) => (v << 1) | ((swf[8 + b / 8] >> (7 - b % 8)) & 1));
+            Assert.Equal(template.UsetInfor.module_Width * 20, field(1));
+            Assert.Equal(template.UsetInfor.module_Height * 20, field(3));
+            string text = Encoding.ASCII.GetString(swf);
+            foreach (string name in new[] { "Slide1", "Slide2", "Thumbnail2", "Transition2", "Sound1", "<slideshow" })
+                Assert.Contains(name, text);
+
+            File.Move(template.XmlPath, template.XmlPath + ".away");
+            try
+            {
+                Assert.Equal("Conversion failed.", App.MessageOf(() => main.Publish(output + "2")));
+            }
+            finally
+            {
+                File.Move(template.XmlPath + ".away", template.XmlPath);
+            }
         }
     }
 }
