@@ -116,7 +116,6 @@ namespace DRM.FaceManager
             Image image;
             if (!images.TryGetValue(path, out image))
             {
-                // Read through a stream, so the skin folder's name may differ in case.
                 image = new Bitmap(new MemoryStream(File.ReadAllBytes(path)));
                 images[path] = image;
             }

@@ -181,11 +181,11 @@ namespace PhotoSlip
             // EffectView
             // 
             this.EffectView.BackColor = System.Drawing.Color.White;
-            this.EffectView.EffShowRect = new System.Drawing.Rectangle(0, 0, 0, 0);
+            this.EffectView.EffShowRect = new System.Drawing.Rectangle(2, 2, 46, 35);
             this.EffectView.FileInforObj = null;
             this.EffectView.HNum = 4;
             this.EffectView.ItemBackImage = null;
-            this.EffectView.ItemSize = new System.Drawing.Size(0, 0);
+            this.EffectView.ItemSize = new System.Drawing.Size(50, 55);
             this.EffectView.Location = new System.Drawing.Point(58, 19);
             this.EffectView.MaxItem = 8;
             this.EffectView.Name = "EffectView";
@@ -193,7 +193,7 @@ namespace PhotoSlip
             this.EffectView.SelBackImage = null;
             this.EffectView.Size = new System.Drawing.Size(227, 126);
             this.EffectView.TabIndex = 0;
-            this.EffectView.TitleRect = new System.Drawing.Rectangle(0, 0, 0, 0);
+            this.EffectView.TitleRect = new System.Drawing.Rectangle(0, 39, 50, 14);
             this.EffectView.ChangItem += new PhotoSlip.CustContrls.EffectView.EffectView.ChangItemDel(this.EffectView_ChangItem);
             // 
             // TranPan
@@ -212,8 +212,8 @@ namespace PhotoSlip
             this.TranView.AutoScroll = true;
             this.TranView.BackColor = System.Drawing.Color.Red;
             this.TranView.HNum = 2;
-            this.TranView.ImageRect = new System.Drawing.Rectangle(0, 0, 0, 0);
-            this.TranView.ItemSize = new System.Drawing.Size(0, 0);
+            this.TranView.ImageRect = new System.Drawing.Rectangle(4, 4, 48, 36);
+            this.TranView.ItemSize = new System.Drawing.Size(56, 44);
             this.TranView.Location = new System.Drawing.Point(211, 26);
             this.TranView.Name = "TranView";
             this.TranView.PaddingAll = 6;
@@ -510,6 +510,7 @@ namespace PhotoSlip
         /// <param name="e"></param>
         private void FormEdit_Load(object sender, EventArgs e)
         {
+            InitTranView();
             // The strip starts with a window of at most five thumbnails that ends at the current
             // item, so the current item is visible straight away. The rest are added later by
             // timer1. LeftCount and RightCount record how many items are still missing on each
@@ -579,7 +580,6 @@ namespace PhotoSlip
             // Loading the remaining thumbnails and the first web preview is put off to a 500 ms
             // tick, so the form can show before that work runs.
             timer1.Enabled = true;
-            InitTranView();
             EffectView.AddItems();
 
             WebBor.AllowWebBrowserDrop = false;
@@ -745,6 +745,7 @@ namespace PhotoSlip
             _fileinforObj.PicEffect = index;
             cropEdit1.Uimage = _fileinforObj.GetImage(false, false, _fileinforObj.PicEffect);
             cropEdit1.ChaneYRect(_fileinforObj.PicSelRect);
+            _fileinforObj.SetTempBmpFile(EffectView.EffShowRect.Size);
             Bitmap img = new Bitmap(_fileinforObj.TempThumBmpPath);
             hListView1.SetSelectItemImage(img);
             img.Dispose();
@@ -817,10 +818,10 @@ namespace PhotoSlip
             // Scaled with fileinfor.GetBmp, not the next item's own GetBmp, so both frames fit the
             // same WebBor.Size.
             bmp = fileinfor.GetBmp(ref bmp, WebBor.Size);
-            // This canvas is not cleared to white like the first one, so any margin around the
-            // picture keeps the new bitmap's default pixels.
+            // This canvas is cleared to white like the first one.
             img1 = new Bitmap(WebBor.Size.Width, WebBor.Height);
             gp = Graphics.FromImage(img1);
+            gp.Clear(Color.White);
             sourceRect = new Rectangle((img1.Width - bmp.Width) / 2, (img1.Height - bmp.Height) / 2, bmp.Width, bmp.Height);
             gp.DrawImage(bmp, sourceRect, 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel);
             gp.Dispose();

@@ -52,7 +52,7 @@ namespace PhotoSlip
             // 
             this.PhotoPan.Location = new System.Drawing.Point(10, 40);
             this.PhotoPan.Name = "PhotoPan";
-            this.PhotoPan.Size = new System.Drawing.Size(620, 420);
+            this.PhotoPan.Size = new System.Drawing.Size(500, 420);
             this.PhotoPan.BackColor = System.Drawing.Color.White;
             this.PhotoPan.Controls.Add(this.PhotoList);
             // 
@@ -69,9 +69,11 @@ namespace PhotoSlip
             // 
             // Gallery
             // 
-            this.Gallery.Location = new System.Drawing.Point(640, 40);
+            this.Gallery.Location = new System.Drawing.Point(520, 40);
             this.Gallery.Name = "Gallery";
-            this.Gallery.Size = new System.Drawing.Size(310, 420);
+            this.Gallery.Size = new System.Drawing.Size(290, 420);
+            this.Gallery.ChooseItem += new PhotoSlip.CustContrls.WebListView.WebListView.ChooseItemDel(this.Gallery_ChooseItem);
+            this.Gallery.SteupItem += new PhotoSlip.CustContrls.WebListView.WebListView.SteupItemDel(this.Gallery_SteupItem);
             // 
             // MusicLeftBtn
             // 
@@ -86,14 +88,14 @@ namespace PhotoSlip
             // 
             this.MusicList.Location = new System.Drawing.Point(32, 470);
             this.MusicList.Name = "MusicList";
-            this.MusicList.Size = new System.Drawing.Size(576, 40);
+            this.MusicList.Size = new System.Drawing.Size(456, 40);
             this.MusicList.GetInfo += new PhotoSlip.CustContrls.MusicView.MusicView.GetInfoDel(this.MusicList_GetInfo);
             this.MusicList.DelItem += new PhotoSlip.CustContrls.MusicView.MusicView.DelItemDel(this.MusicList_DelItem);
             this.MusicList.ShowMoveBtn += new PhotoSlip.CustContrls.MusicView.MusicView.ShowMoveBtnDel(this.MusicList_ShowMoveBtn);
             // 
             // MusicRightBtn
             // 
-            this.MusicRightBtn.Location = new System.Drawing.Point(610, 470);
+            this.MusicRightBtn.Location = new System.Drawing.Point(490, 470);
             this.MusicRightBtn.Name = "MusicRightBtn";
             this.MusicRightBtn.Size = new System.Drawing.Size(20, 40);
             this.MusicRightBtn.Visible = false;
@@ -130,7 +132,7 @@ namespace PhotoSlip
             // 
             // PublishBtn
             // 
-            this.PublishBtn.Location = new System.Drawing.Point(830, 530);
+            this.PublishBtn.Location = new System.Drawing.Point(690, 530);
             this.PublishBtn.Name = "PublishBtn";
             this.PublishBtn.Size = new System.Drawing.Size(120, 30);
             this.PublishBtn.Enabled = false;
@@ -140,7 +142,7 @@ namespace PhotoSlip
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(960, 570);
+            this.ClientSize = new System.Drawing.Size(820, 570);
             this.Controls.Add(this.TitleLab);
             this.Controls.Add(this.PhotoPan);
             this.Controls.Add(this.Gallery);

@@ -28,10 +28,13 @@ namespace PhotoSlip
             Icon = Icon.FromHandle(UConut.ExtractIcon(0, Application.ExecutablePath, 0));
 
             PhotoList.ItemSize = new Size(150, 138);
+            PhotoList.HNum = 3;
             PhotoList.ThumImageRect = new Rectangle(60, 5, 85, 70);
             MusicList.ItemSize = new Size(140, 30);
             MusicList.TitleRect = new Rectangle(28, 8, 108, 16);
             MusicList.PaddingAll = 4;
+            AddTemplates();
+            Gallery.SelectItem(Fun.CustomInforSelected);
         }
 
         /// <summary>
@@ -191,6 +194,44 @@ namespace PhotoSlip
         }
         #endregion
 
+        #region 模板
+        private int shownTemplates;
+
+        /// <summary>
+        /// Adds a gallery tile for each template of Fun.CustomDictList that is not shown yet.
+        /// </summary>
+        private void AddTemplates()
+        {
+            for (; shownTemplates < Fun.CustomDictList.Count; shownTemplates++)
+            {
+                IntPtr entry = Fun.CustomDictList[shownTemplates];
+                Fun.CustomInfor template = (Fun.CustomInfor)Marshal.PtrToStructure(entry, typeof(Fun.CustomInfor));
+                Gallery.AddItem(entry, template.CustomName, Path.GetExtension(template.CustomPath) == ".jpg" ? new Bitmap(template.CustomPath) : null);
+            }
+        }
+
+        private void Gallery_ChooseItem(object StencilObj)
+        {
+            Fun.CustomInforSelected = (IntPtr)StencilObj;
+        }
+
+        /// <summary>
+        /// Opens the template's settings on an unpacked preview of the slideshow in TempPreview.
+        /// </summary>
+        private void Gallery_SteupItem(object sender, object StencilObj)
+        {
+            Fun.SwfcombineArgR.Is_package = 0;
+            new ConverterSwf(Handle, false);
+            string preview = SysSetInfo.SysUserSetInfo.AppDataPathStr + "TempPreview";
+            Fun.DeleteFolder(preview);
+            Directory.Move(SysSetInfo.SysUserSetInfo.AppDataPathStr + "temp", preview);
+            using (FormTemplate template = new FormTemplate(StencilObj, preview + "\\app.swf"))
+            {
+                template.ShowDialog();
+            }
+        }
+        #endregion
+
         #region 发布
         private void PublishBtn_Click(object sender, EventArgs e)
         {
@@ -269,6 +310,7 @@ namespace PhotoSlip
             {
                 design.ShowDialog();
             }
+            AddTemplates();
         }
     }
 }

@@ -111,6 +111,7 @@ namespace PhotoSlip
             this.BorderColorLab.Size = new System.Drawing.Size(65, 13);
             this.BorderColorLab.TabIndex = 39;
             this.BorderColorLab.Text = "Border Color";
+            this.BorderColorLab.Visible = false;
             // 
             // SelectedColorLab
             // 
@@ -121,6 +122,7 @@ namespace PhotoSlip
             this.SelectedColorLab.Size = new System.Drawing.Size(76, 13);
             this.SelectedColorLab.TabIndex = 40;
             this.SelectedColorLab.Text = "Selected Color";
+            this.SelectedColorLab.Visible = false;
             // 
             // WebBor
             // 
@@ -139,6 +141,7 @@ namespace PhotoSlip
             this.SelectedColorBtn.Size = new System.Drawing.Size(36, 21);
             this.SelectedColorBtn.TabIndex = 42;
             this.SelectedColorBtn.UseVisualStyleBackColor = false;
+            this.SelectedColorBtn.Visible = false;
             this.SelectedColorBtn.ChangColor += new System.EventHandler(this.SelectedColorBtn_ChangColor);
             // 
             // BorderColorBtn
@@ -150,6 +153,7 @@ namespace PhotoSlip
             this.BorderColorBtn.Size = new System.Drawing.Size(36, 21);
             this.BorderColorBtn.TabIndex = 41;
             this.BorderColorBtn.UseVisualStyleBackColor = false;
+            this.BorderColorBtn.Visible = false;
             this.BorderColorBtn.ChangColor += new System.EventHandler(this.BorderColorBtn_ChangColor);
             // 
             // RepeatCheck
@@ -167,6 +171,7 @@ namespace PhotoSlip
             this.RepeatCheck.TabIndex = 38;
             this.RepeatCheck.Text = "Repeat";
             this.RepeatCheck.UseVisualStyleBackColor = false;
+            this.RepeatCheck.Visible = false;
             this.RepeatCheck.YesBtnDisabled = null;
             this.RepeatCheck.YesBtnMouseDown = null;
             this.RepeatCheck.YesBtnMouseOn = null;

@@ -82,6 +82,8 @@ namespace PhotoSlip
             BorderColorBtn.Parent = pic_main;
             SelectedColorLab.Parent =pic_main;
             SelectedColorBtn.Parent = pic_main;
+            BackTranLab.Parent = pic_main;
+            TrackBar.Parent = pic_main;
             OkBtn.Parent = pic_main;
             CancelBtn.Parent = pic_main;
             ExitBtn.Parent = pic_main;
@@ -297,7 +299,7 @@ namespace PhotoSlip
                     .Elements().Where(
                     ele => ele.Attribute("name").Value == "autoSlide"
                         || ele.Attribute("name").Value == "musicAutoPlay" || ele.Attribute("name").Value == "musicPlayType"
-                        || ele.Attribute("name").Value == "bgColor" || ele.Attribute("name").Value == "bgAplha"
+                        || ele.Attribute("name").Value == "bgColor" || ele.Attribute("name").Value == "bgAlpha"
                         || ele.Attribute("name").Value == "repeat" || ele.Attribute("name").Value == "borderColor"
                         || ele.Attribute("name").Value == "selectedColor");
             foreach (System.Xml.Linq.XElement item in els)
@@ -328,11 +330,11 @@ namespace PhotoSlip
                 {
                     if (TempInforObj.UsetInfor.musicPlayType)
                     {
-                        item.SetAttributeValue("value", "true");
+                        item.SetAttributeValue("value", "listloop");
                     }
                     else
                     {
-                        item.SetAttributeValue("value", "false");
+                        item.SetAttributeValue("value", "listplay");
                     }
                 }
                 if (item.Attribute("name").Value == "repeat")
@@ -359,7 +361,7 @@ namespace PhotoSlip
                     item.SetAttributeValue("value", contColor(TempInforObj.UsetInforD.selectedColor));
                 }
                 // The attribute name is matched exactly as it is spelled in cfg.xml.
-                if (item.Attribute("name").Value == "bgAplha")
+                if (item.Attribute("name").Value == "bgAlpha")
                 {
                     // The track bar runs 1 to 100, so the stored value ranges from 0.01 to 1. For
                     // example, 45 becomes 0.45.

@@ -285,11 +285,11 @@ namespace PhotoSlip
                 NewRadioButton tempCheckBtn = (NewRadioButton)control;
                 tempCheckBtn.Text = langList.GetValue(indexStr);
             }
-            // NewButton is matched, but no text is assigned to it.
             if (control is NewButton)
             {
                 string indexStr = keyNameStr + "Caption";
                 NewButton tempTutlebarBtn = (NewButton)control;
+                tempTutlebarBtn.Text = langList.GetValue(indexStr);
             }
         }
 

@@ -440,6 +440,14 @@ namespace PhotoSlip
 
         private void NewXmlBtn_Click(object sender, EventArgs e)
         {
+            // The new template's size is asked first; Cancel leaves the editor as it is.
+            NewTemplateForm newTemp = new NewTemplateForm();
+            if (newTemp.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            Twidth = newTemp.NewWidth;
+            Theight = newTemp.NewHeight;
             // The save offer only appears when the editor reports unsaved changes. The editor is
             // cleared afterwards even if the save dialog is cancelled.
             if ((bool)webBrowser1.Document.InvokeScript("isReady") && (bool)webBrowser1.Document.InvokeScript("isChanged"))
@@ -455,8 +463,7 @@ namespace PhotoSlip
 
                 string xmlData = "";
                 webBrowser1.Document.InvokeScript("importConfig", new Object[] { xmlData });
-                // Twidth and Theight are 750x540 until an export replaces them with that
-                // template's size.
+                // Twidth and Theight are the size just asked.
                 webBrowser1.Document.InvokeScript("setEditAreaSize", new Object[] { Twidth, Theight });
             }
         }
@@ -506,6 +513,8 @@ namespace PhotoSlip
                     cstinfo.CustomName = Path.GetFileNameWithoutExtension(savefilename);
                     cstinfo.CustomPath = savefilename;
                     cstinfo.ValueArr = new ArrayList();
+                    // Mono keeps no object alive for the COM pointer the entry holds, so the list is held here.
+                    GCHandle.Alloc(cstinfo.ValueArr);
                     cstinfo.DDD = false;
                     XmlDocument doc1 = new XmlDocument();
                     doc1.Load(savefilename);
@@ -720,6 +729,8 @@ namespace PhotoSlip
                             cstinfo.CustomName = Path.GetFileNameWithoutExtension(dir);
                             cstinfo.CustomPath = dir;
                             cstinfo.ValueArr = new ArrayList();
+                            // Mono keeps no object alive for the COM pointer the entry holds, so the list is held here.
+                            GCHandle.Alloc(cstinfo.ValueArr);
                             // Only a folder named exactly "3D" marks its entries as DDD.
                             if (folderName != "3D")
                             {

@@ -54,6 +54,25 @@ namespace PhotoSlip.Tests
         }
 
         [Fact]
+        public void TheEditorOpensFromATileAndTheTileRendersItsChoiceAfter()
+        {
+            main.AddPhotos(new[] { Photos.Make("a", 400, 300) });
+            Application.DoEvents();
+            FileItem tile = PhotoList.FileItemList[0];
+            object edited = null;
+            App.WhenShown<FormEdit>(edit =>
+            {
+                edited = App.Field<object>(edit, "ObjFileInfor");
+                Fun.FileInforList[0].PicEffect = 1;
+                edit.Close();
+            });
+            App.Call(tile, "SteupBtn_Click", null, EventArgs.Empty);
+            Assert.Same(Fun.FileInforList[0], edited);
+            Color pixel = tile.ThumImage.GetPixel(tile.ThumImage.Width / 2 - 10, tile.ThumImage.Height / 2);
+            Assert.True(pixel.R == pixel.G && pixel.G == pixel.B, pixel.ToString());
+        }
+
+        [Fact]
         public void AddAndDeleteMusic()
         {
             MusicView musicList = App.Field<MusicView>(main, "MusicList");

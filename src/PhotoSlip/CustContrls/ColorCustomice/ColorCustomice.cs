@@ -16,5 +16,26 @@ namespace PhotoSlip.CustContrls.ColorCustomice
             get { return BackColor; }
             set { BackColor = value; }
         }
+
+        /// <summary>
+        /// A click opens a ColorDialog on the shown colour; OK shows the chosen one and raises
+        /// ChangColor.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            using (ColorDialog ColorDig = new ColorDialog())
+            {
+                ColorDig.Color = SetColor;
+                if (ColorDig.ShowDialog() == DialogResult.OK)
+                {
+                    SetColor = ColorDig.Color;
+                    if (ChangColor != null)
+                    {
+                        ChangColor(this, EventArgs.Empty);
+                    }
+                }
+            }
+        }
     }
 }

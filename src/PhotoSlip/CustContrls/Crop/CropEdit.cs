@@ -543,14 +543,13 @@ namespace PhotoSlip.CustContrls.Crop
             MRect = new Rectangle(DrawLineRect.X - DrawImageRect.X, DrawLineRect.Y - DrawImageRect.Y, DrawLineRect.Width, DrawLineRect.Height);
             //原始大小改变后的尺寸
             Rectangle OutRect = new Rectangle();
-            // Offsets are taken relative to the preview and scaled by the width ratio on both
-            // axes, which holds because the preview keeps the image's aspect ratio. For example,
-            // an 800-wide image in a 400-wide preview maps a frame at x 50, width 100 to x 100,
-            // width 200.
+            // Offsets are taken relative to the preview and scaled by the width ratio across and
+            // the height ratio down. For example, an 800-wide image in a 400-wide preview maps a
+            // frame at x 50, width 100 to x 100, width 200.
             OutRect.X = UimageSize.Width * MRect.X / DrawImageRect.Width;
-            OutRect.Y = UimageSize.Width * MRect.Y / DrawImageRect.Width;
+            OutRect.Y = UimageSize.Height * MRect.Y / DrawImageRect.Height;
             OutRect.Width = UimageSize.Width * MRect.Width / DrawImageRect.Width;
-            OutRect.Height = UimageSize.Width * MRect.Height / DrawImageRect.Width;
+            OutRect.Height = UimageSize.Height * MRect.Height / DrawImageRect.Height;
             if (this.OutRect != null)
             {
                 this.OutRect(fileInforObj, OutRect);
@@ -559,9 +558,9 @@ namespace PhotoSlip.CustContrls.Crop
 
         public void ChaneYRect(Rectangle YRect)
         {
-            // Inverse of ChaneRect, also using the width ratio. The result becomes ApplyRect, so
-            // Reset returns to this rectangle.
-            Rectangle MRect = new Rectangle(DrawImageRect.X + DrawImageRect.Width * YRect.X / UimageSize.Width, DrawImageRect.Y + DrawImageRect.Width * YRect.Y / UimageSize.Width, DrawImageRect.Width * YRect.Width / UimageSize.Width, DrawImageRect.Width * YRect.Height / UimageSize.Width);
+            // Inverse of ChaneRect, also using the width and height ratios. The result becomes
+            // ApplyRect, so Reset returns to this rectangle.
+            Rectangle MRect = new Rectangle(DrawImageRect.X + DrawImageRect.Width * YRect.X / UimageSize.Width, DrawImageRect.Y + DrawImageRect.Height * YRect.Y / UimageSize.Height, DrawImageRect.Width * YRect.Width / UimageSize.Width, DrawImageRect.Height * YRect.Height / UimageSize.Height);
             TempMoveRect = MRect;
             DrawLineRect = MRect;
             ApplyRect = DrawLineRect;
