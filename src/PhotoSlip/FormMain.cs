@@ -64,15 +64,20 @@ namespace PhotoSlip
         }
 
         #region 图片
-        private void AddPhotoBtn_Click(object sender, EventArgs e)
+        /// <summary>
+        /// The files the user picks, or none when the dialog is cancelled.
+        /// </summary>
+        private static string[] AskFiles(string filter)
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Multiselect = true;
-            dialog.Filter = "Image Files|*.jpg;*.jpeg;*.png;*.bmp;*.gif|All Files|*.*";
-            if (dialog.ShowDialog() == DialogResult.OK)
-            {
-                AddPhotos(dialog.FileNames);
-            }
+            dialog.Filter = filter;
+            return dialog.ShowDialog() == DialogResult.OK ? dialog.FileNames : new string[0];
+        }
+
+        private void AddPhotoBtn_Click(object sender, EventArgs e)
+        {
+            AddPhotos(AskFiles("Image Files|*.jpg;*.jpeg;*.png;*.bmp;*.gif|All Files|*.*"));
         }
 
         public void AddPhotos(string[] files)
@@ -142,13 +147,7 @@ namespace PhotoSlip
         #region 音乐
         private void AddMusicBtn_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Multiselect = true;
-            dialog.Filter = "Music Files|*.mp3|All Files|*.*";
-            if (dialog.ShowDialog() == DialogResult.OK)
-            {
-                AddMusic(dialog.FileNames);
-            }
+            AddMusic(AskFiles("Music Files|*.mp3|All Files|*.*"));
         }
 
         public void AddMusic(string[] files)

@@ -43,15 +43,15 @@ namespace PhotoSlip.Tests
         }
 
         /// <summary>
-        /// Runs action on the first visible form of type T, from a timer of the running message
-        /// loop (a modal dialog's loop included).
+        /// Runs action on the first visible form of type T (that which accepts), from a timer of
+        /// the running message loop (a modal dialog's loop included).
         /// </summary>
-        public static void WhenShown<T>(Action<T> action) where T : Form
+        public static void WhenShown<T>(Action<T> action, Func<T, bool> which = null) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
                 if (form == null)
                     return;
                 timer.Dispose();
@@ -73,6 +73,14 @@ namespace PhotoSlip.Tests
             });
             show();
             return text;
+        }
+
+        /// <summary>
+        /// Runs answer on the next common dialog (file, colour) once it shows.
+        /// </summary>
+        public static void WhenDialogShown(Action<Form> answer)
+        {
+            WhenShown(answer, form => form.GetType().Name == "DialogForm");
         }
 
         public static Control[] AllControls(Control root)

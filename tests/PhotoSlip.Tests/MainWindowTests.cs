@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using PhotoSlip.CustContrls.FileListView;
 using PhotoSlip.CustContrls.MusicView;
 using System.Runtime.InteropServices;
+using System.Reflection;
 using System.Text;
 using Xunit;
 
@@ -14,10 +15,12 @@ namespace PhotoSlip.Tests
     public class MainWindowTests : IDisposable
     {
         readonly FormMain main;
+        readonly IntPtr selected;
 
         public MainWindowTests()
         {
             App.Start();
+            selected = Fun.CustomInforSelected;
             Fun.FileInforList.Clear();
             Fun.MusicFileInforList.Clear();
             main = new FormMain();
@@ -27,6 +30,7 @@ namespace PhotoSlip.Tests
 
         public void Dispose()
         {
+            Fun.CustomInforSelected = selected;
             main.Dispose();
         }
 
@@ -51,6 +55,38 @@ namespace PhotoSlip.Tests
             App.Call(PhotoList.FileItemList[0], "DelBtn_Click", null, EventArgs.Empty);
             Assert.Equal(2, PhotoList.FileItemList.Count);
             Assert.Equal(new[] { second.FileName, Photos.Make("c", 400, 300) }, Fun.FileInforList.Select(f => f.FileName));
+        }
+
+        /// <summary>
+        /// Hands a mouse message to the tile's DefWndProc, as Windows does (Mono does not).
+        /// </summary>
+        static void Mouse(FileItem tile, int msg, Point client)
+        {
+            object[] args = { Message.Create(tile.Handle, msg, IntPtr.Zero, (IntPtr)((client.Y << 16) | client.X)) };
+            typeof(FileItem).GetMethod("DefWndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tile, args);
+        }
+
+        [Fact]
+        public void DraggingATileReordersThePhotos()
+        {
+            string[] files = { Photos.Make("a", 400, 300), Photos.Make("b", 300, 400), Photos.Make("c", 400, 300) };
+            main.AddPhotos(files);
+            Application.DoEvents();
+            FileItem first = PhotoList.FileItemList[0], last = PhotoList.FileItemList[2];
+            Mouse(first, 0x201, new Point(10, 10));
+            Mouse(first, 0x200, last.Location - (Size)first.Location + new Size(last.Width * 3 / 4, last.Height / 2));
+            Mouse(first, 0x202, new Point(10, 10));
+            Assert.Equal(new[] { files[1], files[2], files[0] }, Fun.FileInforList.Select(f => f.FileName));
+            Assert.Equal(Fun.FileInforList, PhotoList.FileItemList.Select(item => item.PImageFile));
+        }
+
+        [Fact]
+        public void CancellingTheAddDialogAddsNothing()
+        {
+            App.WhenDialogShown(dialog => dialog.DialogResult = DialogResult.Cancel);
+            App.Call(main, "AddPhotoBtn_Click", null, EventArgs.Empty);
+            Assert.Empty(PhotoList.FileItemList);
+            Assert.Empty(Fun.FileInforList);
         }
 
         [Fact]
@@ -89,21 +125,28 @@ namespace PhotoSlip.Tests
             main.AddPhotos(new[] { Photos.Make("a", 400, 300), Photos.Make("b", 300, 400) });
             main.AddMusic(new[] { Photos.Track("one") });
             Application.DoEvents();
-            Fun.CustomInfor template = (Fun.CustomInfor)Marshal.PtrToStructure(Fun.CustomInforSelected, typeof(Fun.CustomInfor));
+            Fun.CustomInfor template = default(Fun.CustomInfor);
             string output = Path.Combine(Photos.Folder, "show.swf");
-            File.Delete(output);
-            Assert.Equal("Conversion succeeded.", App.MessageOf(() => main.Publish(output)));
+            foreach (string name in new[] { "Wall", "Simple" })
+            {
+                Fun.CustomInforSelected = Fun.CustomDictList.First(entry => ((Fun.CustomInfor)Marshal.PtrToStructure(entry, typeof(Fun.CustomInfor))).CustomName == name);
+                template = (Fun.CustomInfor)Marshal.PtrToStructure(Fun.CustomInforSelected, typeof(Fun.CustomInfor));
+                File.Delete(output);
+                Assert.Equal("Conversion succeeded.", App.MessageOf(() => main.Publish(output)));
 
-            byte[] swf = File.ReadAllBytes(output);
-            Assert.Equal("FWS", Encoding.ASCII.GetString(swf, 0, 3));
-            Assert.Equal(swf.Length, BitConverter.ToInt32(swf, 4));
-            int bits = swf[8] >> 3;
-            Func<int, int> field = n => Enumerable.Range(5 + n * bits, bits).Aggregate(0, (v, b) => (v << 1) | ((swf[8 + b / 8] >> (7 - b % 8)) & 1));
-            Assert.Equal(template.UsetInfor.module_Width * 20, field(1));
-            Assert.Equal(template.UsetInfor.module_Height * 20, field(3));
-            string text = Encoding.ASCII.GetString(swf);
-            foreach (string name in new[] { "Slide1", "Slide2", "Thumbnail2", "Transition2", "Sound1", "<slideshow" })
-                Assert.Contains(name, text);
+                byte[] swf = File.ReadAllBytes(output);
+                Assert.Equal("FWS", Encoding.ASCII.GetString(swf, 0, 3));
+                Assert.Equal(swf.Length, BitConverter.ToInt32(swf, 4));
+                int bits = swf[8] >> 3;
+                Func<int, int> field = n => Enumerable.Range(5 + n * bits, bits).Aggregate(0, (v, b) => (v << 1) | ((swf[8 + b / 8] >> (7 - b % 8)) & 1));
+                Assert.Equal(template.UsetInfor.module_Width * 20, field(1));
+                Assert.Equal(template.UsetInfor.module_Height * 20, field(3));
+                string text = Encoding.ASCII.GetString(swf);
+                foreach (string part in new[] { "Slide2", "Sound1", "Watermark", "<slideshow" })
+                    Assert.Contains(part, text);
+                // A 3D template has neither thumbnails nor transitions.
+                Assert.Equal(!template.DDD, text.Contains("Thumbnail2") && text.Contains("Transition2"));
+            }
 
             File.Move(template.XmlPath, template.XmlPath + ".away");
             try

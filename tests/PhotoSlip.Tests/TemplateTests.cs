@@ -68,17 +68,11 @@ namespace PhotoSlip.Tests
         /// </summary>
         static void ChooseColor(Color color)
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            App.WhenDialogShown(dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
-                if (dialog == null)
-                    return;
-                timer.Dispose();
                 App.Field<ColorDialog>(dialog, "owner").Color = color;
                 dialog.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
+            });
         }
 
         [Fact]
