@@ -98,4 +98,36 @@ namespace PhotoSlip.Tests
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(owner, args);
         }
     }
+
+    /// <summary>
+    /// A new main window over emptied photo and music lists; the template selection is put back
+    /// afterwards.
+    /// </summary>
+    public abstract class MainWindowFixture : IDisposable
+    {
+        protected readonly FormMain main;
+        readonly IntPtr selected;
+
+        protected MainWindowFixture()
+        {
+            App.Start();
+            selected = Fun.CustomInforSelected;
+            Fun.FileInforList.Clear();
+            Fun.MusicFileInforList.Clear();
+            main = new FormMain();
+            main.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            Fun.CustomInforSelected = selected;
+            main.Dispose();
+        }
+
+        internal static Fun.CustomInfor Entry(IntPtr entry)
+        {
+            return (Fun.CustomInfor)Marshal.PtrToStructure(entry, typeof(Fun.CustomInfor));
+        }
+    }
 }

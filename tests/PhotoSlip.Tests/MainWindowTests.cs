@@ -12,28 +12,8 @@ using Xunit;
 
 namespace PhotoSlip.Tests
 {
-    public class MainWindowTests : IDisposable
+    public class MainWindowTests : MainWindowFixture
     {
-        readonly FormMain main;
-        readonly IntPtr selected;
-
-        public MainWindowTests()
-        {
-            App.Start();
-            selected = Fun.CustomInforSelected;
-            Fun.FileInforList.Clear();
-            Fun.MusicFileInforList.Clear();
-            main = new FormMain();
-            main.Show();
-            Application.DoEvents();
-        }
-
-        public void Dispose()
-        {
-            Fun.CustomInforSelected = selected;
-            main.Dispose();
-        }
-
         FileListView PhotoList { get { return App.Field<FileListView>(main, "PhotoList"); } }
 
         [Fact]
@@ -129,8 +109,8 @@ namespace PhotoSlip.Tests
             string output = Path.Combine(Photos.Folder, "show.swf");
             foreach (string name in new[] { "Wall", "Simple" })
             {
-                Fun.CustomInforSelected = Fun.CustomDictList.First(entry => ((Fun.CustomInfor)Marshal.PtrToStructure(entry, typeof(Fun.CustomInfor))).CustomName == name);
-                template = (Fun.CustomInfor)Marshal.PtrToStructure(Fun.CustomInforSelected, typeof(Fun.CustomInfor));
+                Fun.CustomInforSelected = Fun.CustomDictList.First(entry => Entry(entry).CustomName == name);
+                template = Entry(Fun.CustomInforSelected);
                 File.Delete(output);
                 Assert.Equal("Conversion succeeded.", App.MessageOf(() => main.Publish(output)));
 

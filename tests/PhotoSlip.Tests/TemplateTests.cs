@@ -13,34 +13,15 @@ using Xunit;
 
 namespace PhotoSlip.Tests
 {
-    public class TemplateTests : IDisposable
+    public class TemplateTests : MainWindowFixture
     {
-        readonly IntPtr selected;
-        readonly FormMain main;
         readonly string preview;
 
         public TemplateTests()
         {
-            App.Start();
-            selected = Fun.CustomInforSelected;
-            Fun.FileInforList.Clear();
-            Fun.MusicFileInforList.Clear();
-            main = new FormMain();
-            main.Show();
+            preview = SysSetInfo.SysUserSetInfo.AppDataPathStr + "TempPreview";
             main.AddPhotos(new[] { Photos.Make("template", 64, 48) });
             Application.DoEvents();
-            preview = SysSetInfo.SysUserSetInfo.AppDataPathStr + "TempPreview";
-        }
-
-        public void Dispose()
-        {
-            main.Dispose();
-            Fun.CustomInforSelected = selected;
-        }
-
-        static Fun.CustomInfor Entry(IntPtr entry)
-        {
-            return (Fun.CustomInfor)Marshal.PtrToStructure(entry, typeof(Fun.CustomInfor));
         }
 
         WebItem[] Tiles()
