@@ -23,6 +23,11 @@ namespace PhotoSlip.Tests
             Application.DoEvents();
             Assert.Equal(3, PhotoList.FileItemList.Count);
             Assert.All(PhotoList.FileItemList, item => Assert.NotNull(item.ThumImage));
+            // The 300x400 photo fits 52x70, centred in the 85x70 thumbnail: red left, blue right.
+            Bitmap thumb = PhotoList.FileItemList[1].ThumImage;
+            Color[] row = { thumb.GetPixel(5, 35), thumb.GetPixel(20, 35), thumb.GetPixel(64, 35), thumb.GetPixel(80, 35) };
+            Assert.True(row[0].A == 0 && row[3].A == 0, "sides " + row[0] + row[3]);
+            Assert.True(row[1].R > 200 && row[1].B < 60 && row[2].B > 200 && row[2].R < 60, "photo " + row[1] + row[2]);
             Assert.True(File.Exists(Fun.FileInforList[1].TempThumBmpPath));
             Assert.True(App.Field<Control>(main, "PublishBtn").Enabled);
 

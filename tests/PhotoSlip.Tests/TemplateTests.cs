@@ -30,13 +30,36 @@ namespace PhotoSlip.Tests
         }
 
         /// <summary>
-        /// Opens the entry's settings from its gallery tile, as the user does, and runs steps on
-        /// the settings window once it shows; steps end by closing it.
+        /// Opens the entry's settings from its gallery tile, as the user does: hovers the tile
+        /// and clicks what lies at the centre of its setup button. Runs steps on the settings
+        /// window once it shows; steps end by closing it.
         /// </summary>
         void Settings(IntPtr entry, Action<FormTemplate> steps)
         {
+            WebItem tile = Tiles()[Fun.CustomDictList.IndexOf(entry)];
+            App.Call(tile, "OnMouseEnter", EventArgs.Empty);
+            Control hit = tile.GetChildAtPoint(tile.SteupBtn.Location + new Size(tile.SteupBtn.Width / 2, tile.SteupBtn.Height / 2), GetChildAtPointSkip.Invisible);
+            Assert.Same(tile.SteupBtn, hit);
             App.WhenShown<FormTemplate>(steps);
-            App.Call(Tiles()[Fun.CustomDictList.IndexOf(entry)], "SteupBtn_Click", null, EventArgs.Empty);
+            App.Call(hit, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Points at the check box and clicks it, painting it while the pointer is over it.
+        /// </summary>
+        static void Click(NewCheckButton check)
+        {
+            MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);
+            using (Bitmap bitmap = new Bitmap(check.Width, check.Height))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                App.Call(check, "OnMouseEnter", EventArgs.Empty);
+                App.Call(check, "OnMouseDown", press);
+                App.Call(check, "OnPaint", new PaintEventArgs(g, check.ClientRectangle));
+                check.Capture = true; // a pressed button holds the pointer till it is released
+                App.Call(check, "OnMouseUp", press);
+                App.Call(check, "OnPaint", new PaintEventArgs(g, check.ClientRectangle));
+            }
         }
 
         static string Cfg(string preview, string name)
@@ -64,7 +87,9 @@ namespace PhotoSlip.Tests
             Assert.Equal(tiles.Length, tiles.Select(tile => tile.Bounds).Distinct().Count());
             Assert.True(tiles[0].IsSelected);
 
-            App.Call(tiles[1], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Point centre = new Point(tiles[1].Width / 2, tiles[1].Height / 2);
+            Assert.Null(tiles[1].GetChildAtPoint(centre, GetChildAtPointSkip.Invisible));
+            App.Call(tiles[1], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, centre.X, centre.Y, 0));
             Assert.Equal(Fun.CustomDictList[1], Fun.CustomInforSelected);
             Assert.Equal(new[] { false, true, false }, tiles.Select(tile => tile.IsSelected));
         }
@@ -95,7 +120,7 @@ namespace PhotoSlip.Tests
                 repeatShown = App.Field<NewCheckButton>(form, "RepeatCheck").Visible;
                 App.Field<NewCheckButton>(form, "AutoCheck").Checked = false;
                 cfg[0] = Cfg(preview, "musicAutoPlay");
-                App.Field<NewCheckButton>(form, "LoopCheck").Checked = false;
+                Click(App.Field<NewCheckButton>(form, "LoopCheck"));
                 cfg[1] = Cfg(preview, "musicPlayType");
                 ChooseColor(Color.FromArgb(0x12, 0x34, 0x56));
                 App.Field<ColorCustomice>(form, "BackColorBtn").PerformClick();

@@ -550,8 +550,8 @@ namespace PhotoSlip.CustContrls.FileListView
             CutImageRect.Height = CompressionBmp.Height;
             CutImagex = (rec.Width - CutImageRect.Width) / 2;
             CutImagey = (rec.Height - CutImageRect.Height) / 2;
-            CutImageRect.X = (int)(CutImagex + rec.Left);
-            CutImageRect.Y = (int)(CutImagey + rec.Top);
+            CutImageRect.X = CutImagex;
+            CutImageRect.Y = CutImagey;
             OutBmp = new Bitmap(rec.Width, rec.Height);
             Graphics cutImageGraphics = System.Drawing.Graphics.FromImage(OutBmp);
             cutImageGraphics.DrawImage(CompressionBmp, CutImageRect, 0, 0, CutImageRect.Width, CutImageRect.Height, GraphicsUnit.Pixel);

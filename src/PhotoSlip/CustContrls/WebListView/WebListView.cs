@@ -55,8 +55,8 @@ namespace PhotoSlip.CustContrls.WebListView
         }
 
         /// <summary>
-        /// Adds a tile in the next cell; as many tiles go in a row as the width holds. A template
-        /// picture replaces the tile's player panel.
+        /// Adds a tile in the next cell; as many tiles go in a row as the width holds. Every tile
+        /// hides its player panel, as nothing plays a template preview in it.
         /// </summary>
         public void AddItem(object StencilObj, string Title, Bitmap TemplateImage)
         {
@@ -71,8 +71,8 @@ namespace PhotoSlip.CustContrls.WebListView
             if (TemplateImage != null)
             {
                 webItem.TemplateImage = TemplateImage;
-                webItem.ShowWebBro = false;
             }
+            webItem.ShowWebBro = false;
             int hNum = Math.Max(1, (Width - paddingAll) / (itemSize.Width + paddingAll));
             webItem.Top = ItemList.Count / hNum * (itemSize.Height + paddingAll) + paddingAll - VerticalScroll.Value;
             webItem.Left = ItemList.Count % hNum * (itemSize.Width + paddingAll) + paddingAll;
