@@ -101,6 +101,8 @@ namespace PhotoSlip
                     bitmap.Dispose();
                 }
             }
+            // Emptied slots keep a later form that lacks a sheet from cutting a disposed one.
+            this.PicArray = new Bitmap[3];
         }
 
         private void ClearData(bool p = false)
@@ -144,10 +146,10 @@ namespace PhotoSlip
         {
             this.InitElFont();
             this.ClearData(false);
+            this.ElementShowCaption = false;
             foreach (XmlNode node in SelNodeX.ChildNodes)
             {
                 XmlElement element = (XmlElement) node;
-                this.ElementShowCaption = false;
                 string text = element.InnerText;
                 // Convert.ToInt32 and Convert.ToBoolean throw on text that is not a number or
                 // "true"/"false", and that aborts skinning the whole form.
@@ -231,18 +233,18 @@ namespace PhotoSlip
                     case "SteupBtnTop": this.SteupBtnRect.Top = Convert.ToInt32(text); break;
                     case "SteupBtnWidth": this.SteupBtnRect.Width = Convert.ToInt32(text); break;
                     case "SteupBtnHeight": this.SteupBtnRect.Height = Convert.ToInt32(text); break;
-                    case "FontSize": this.ElementFont.EFontSize = Convert.ToInt32(text); break;
+                    case "FontSize": this.ElementFont.EFontSize = Convert.ToSingle(text, System.Globalization.CultureInfo.InvariantCulture); break;
                     case "FontName": this.ElementFont.EFontName = text; break;
                     case "FontStyleBold":
                         if (Convert.ToBoolean(text))
                         {
-                            this.ElementFont.EFontStyle = FontStyle.Bold;
+                            this.ElementFont.EFontStyle |= FontStyle.Bold;
                         }
                         break;
                     case "FontStyleItalic":
                         if (Convert.ToBoolean(text))
                         {
-                            this.ElementFont.EFontStyle = FontStyle.Italic;
+                            this.ElementFont.EFontStyle |= FontStyle.Italic;
                         }
                         break;
                     // ColorTranslator.FromHtml accepts "#RRGGBB" and named colours.
@@ -393,11 +395,11 @@ namespace PhotoSlip
             }
             XmlDocument document = new XmlDocument();
             document.Load(str2);
-            // The first three children of PicPath are read in order. The slot index is the child's
-            // position, not its Id, and only Ids 1 to 3 set a path.
+            // Up to the first three children of PicPath are read in order. The slot index is the
+            // child's position, not its Id, and only Ids 1 to 3 set a path.
             XmlNode xmlNode = document.SelectSingleNode("/Skin/Item/PicPath");
             XmlNodeList childNodes = xmlNode.ChildNodes;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Min(3, childNodes.Count); i++)
             {
                 XmlElement element = (XmlElement) childNodes.Item(i);
                 int num2 = Convert.ToInt32(element.GetAttribute("Id"));
@@ -406,7 +408,7 @@ namespace PhotoSlip
                     this.PicPathStr[i] = str + element.GetAttribute("path");
                     // With a language set, sheet Id 2 is replaced by I18n_<language>.<Type> in the
                     // same skin folder, so only that sheet is language-specific.
-                    if ((num2 == 2) && (this.CurrLangStr != ""))
+                    if ((num2 == 2) && !string.IsNullOrEmpty(this.CurrLangStr))
                     {
                         this.PicPathStr[i] = str + "I18n_" + this.CurrLangStr + "." + element.GetAttribute("Type");
                     }

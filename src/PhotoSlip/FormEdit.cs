@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -848,7 +849,8 @@ namespace PhotoSlip
         /// </summary>
         private void FormEdit_FormClosing(object sender, FormClosingEventArgs e)
         {
-            foreach (Control con in this.Controls)
+            // A copy is walked, because disposing a control removes it from Controls.
+            foreach (Control con in this.Controls.Cast<Control>().ToArray())
             {
                 con.Dispose();
             }
@@ -914,8 +916,8 @@ namespace PhotoSlip
         /// </summary>
         private void MoveLeftBtn_Click(object sender, EventArgs e)
         {
-            // One click moves 10 pixels.
-            hListView1.HorizontalScroll.Value -= 10;
+            // One click moves 10 pixels, stopping at 0.
+            hListView1.HorizontalScroll.Value = Math.Max(hListView1.HorizontalScroll.Value - 10, 0);
             hListView1_Scroll(null, null);
         }
         /// <summary>

@@ -188,11 +188,12 @@ namespace PhotoSlip
         }
 
         /// <summary>
-        /// Unlike Cancel, this does not restore the native structure, which keeps whatever
-        /// SetWebUrl last wrote.
+        /// Like Cancel, this writes the values from before the dialog opened back to the native
+        /// structure.
         /// </summary>
         private void ExitBtn_Click(object sender, EventArgs e)
         {
+            Marshal.StructureToPtr(currInfoObj, TempInforObjP, true);
             DialogResult = DialogResult.Cancel;
             Close();
         }
@@ -366,7 +367,7 @@ namespace PhotoSlip
                     // The track bar runs 1 to 100, so the stored value ranges from 0.01 to 1. For
                     // example, 45 becomes 0.45.
                     decimal temp = Math.Round((decimal)TempInforObj.UsetInfor.bgAlpha / 100, 2);
-                    item.SetAttributeValue("value", temp.ToString());
+                    item.SetAttributeValue("value", temp.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
             xmldoc.Save(xmlPath);

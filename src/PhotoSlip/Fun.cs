@@ -136,10 +136,13 @@ namespace PhotoSlip
             // image gives 450 x 380. The width and height passed out are still the unclipped
             // values from the xml.
             KiCut(out TempBmp, tempSrcImge, 0, 0, FrmWidth, FrmHeight);
-            // The top-left pixel is the key colour: every pixel of that colour becomes
-            // transparent. If KiCut returned null this call throws.
-            TempBmp.MakeTransparent(TempBmp.GetPixel(0, 0));
             tempSrcImge.Dispose();
+            // The top-left pixel is the key colour: every pixel of that colour becomes
+            // transparent. If KiCut returned null, TempBmp stays null.
+            if (TempBmp != null)
+            {
+                TempBmp.MakeTransparent(TempBmp.GetPixel(0, 0));
+            }
         }
 
         /// <summary>
@@ -534,9 +537,8 @@ namespace PhotoSlip
                     {
                         Directory.CreateDirectory(desfolderdir);
                     }
-                    // File.Copy is called without overwrite, so a file that already exists at the
-                    // target throws and stops the copy partway through.
-                    File.Copy(file, srcfileName);
+                    // A file that already exists at the target is overwritten.
+                    File.Copy(file, srcfileName, true);
                 }
             }
         }

@@ -234,7 +234,7 @@ namespace PhotoSlip
                                             string defaultColor = xmlel.GetAttribute("value");
                                             defaultColor = defaultColor.Replace("0x", "#");
 
-                                            if (defaultColor.Length < 6)
+                                            if (defaultColor.Length < 7)
                                             {
                                                 string sa = "";
                                                 for (int i = 0; i < (6 - defaultColor.Length + 1); i++)

@@ -69,6 +69,10 @@ namespace PhotoSlip
         /// </summary>
         public static string ProductPage;
         /// <summary>
+        /// 公司页面URL
+        /// </summary>
+        public static string CompanyPage;
+        /// <summary>
         /// 帮助URL
         /// </summary>
         public static string ProductHelp;

@@ -328,8 +328,9 @@ namespace PhotoSlip
         private void MinBtn_Click(object sender, EventArgs e)
         {
 
-            // The (bool) cast requires the script's isReady to return a boolean.
-            if ((bool)webBrowser1.Document.InvokeScript("isReady"))
+            // The (bool) cast requires the script's isReady to return a boolean. Without a loaded
+            // page there is no Document and nothing to resize.
+            if (webBrowser1.Document != null && (bool)webBrowser1.Document.InvokeScript("isReady"))
             {
                 SetEditAreaSize(200, 400);
             }
@@ -372,7 +373,7 @@ namespace PhotoSlip
             System.Windows.Forms.DialogResult result = OpenXMLFileDal.ShowDialog();
             // The dialog is shown before the editor check, so a cancel or a not-ready editor
             // imports nothing. Multiselect is on, but only FileName, the first selection, is used.
-            if ((bool)webBrowser1.Document.InvokeScript("isReady") && result == System.Windows.Forms.DialogResult.OK)
+            if (webBrowser1.Document != null && (bool)webBrowser1.Document.InvokeScript("isReady") && result == System.Windows.Forms.DialogResult.OK)
             {
                 String xmlData = string.Empty;
                 XmlDocument doc = new XmlDocument();
@@ -418,7 +419,7 @@ namespace PhotoSlip
         private void SaveXMLBtn_Click(object sender, EventArgs e)
         {
             System.Windows.Forms.DialogResult result = SaveXmlDia.ShowDialog();
-            if (result == System.Windows.Forms.DialogResult.OK)
+            if (result == System.Windows.Forms.DialogResult.OK && webBrowser1.Document != null)
             {
                 string xml = (string)webBrowser1.Document.InvokeScript("exportConfig");
                 XmlDocument doc = new XmlDocument();
@@ -432,7 +433,7 @@ namespace PhotoSlip
         //预览按钮
         private void PreviewBtn_Click(object sender, EventArgs e)
         {
-            if ((bool)webBrowser1.Document.InvokeScript("isReady"))
+            if (webBrowser1.Document != null && (bool)webBrowser1.Document.InvokeScript("isReady"))
             {
                 webBrowser1.Document.InvokeScript("preview");
             }
@@ -450,7 +451,7 @@ namespace PhotoSlip
             Theight = newTemp.NewHeight;
             // The save offer only appears when the editor reports unsaved changes. The editor is
             // cleared afterwards even if the save dialog is cancelled.
-            if ((bool)webBrowser1.Document.InvokeScript("isReady") && (bool)webBrowser1.Document.InvokeScript("isChanged"))
+            if (webBrowser1.Document != null && (bool)webBrowser1.Document.InvokeScript("isReady") && (bool)webBrowser1.Document.InvokeScript("isChanged"))
             {
                 string str = MsgBoxQuXiao.QuXiaoShow("Question", "\r\n\r\n Would you like to save the modified template?", ShowMessage.MsgBtn.YesNo, ShowMessage.MsgPicBox.Question);
                 if (str == "Yes")
@@ -458,7 +459,7 @@ namespace PhotoSlip
                     SaveXMLBtn_Click(SaveXMLBtn, EventArgs.Empty);
                 }
             }
-            if ((bool)webBrowser1.Document.InvokeScript("isReady"))
+            if (webBrowser1.Document != null && (bool)webBrowser1.Document.InvokeScript("isReady"))
             {
 
                 string xmlData = "";
@@ -495,15 +496,15 @@ namespace PhotoSlip
             // savefilename is a field because the worker thread reads it in EntryPointConvert. It
             // must be set before thread.Start.
             savefilename = (xmlname + TmpName + ".xml");
+            // Keeps the current selection so it can be restored after the export. The new struct
+            // below temporarily takes its place for the conversion.
+            OrPtr = Fun.CustomInforSelected;
             if (webBrowser1.Document != null)
             {
                 string xml = (string)webBrowser1.Document.InvokeScript("exportConfig");
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(xml);
                 doc.Save(savefilename);
-                // Keeps the current selection so it can be restored after a successful export. The
-                // new struct below temporarily takes its place for the conversion.
-                OrPtr = Fun.CustomInforSelected;
                 if (File.Exists(savefilename))
                 {
                     Fun.CustomInfor cstinfo = new Fun.CustomInfor();
@@ -550,7 +551,7 @@ namespace PhotoSlip
                             // Pads short values to six hex digits after the '#' by inserting (7 -
                             // length) zeros. For example, "0x1a2b" becomes "#1a2b" (length 5), and
                             // two zeros make it "#001a2b".
-                            if (haxColetest.Length < 6)
+                            if (haxColetest.Length < 7)
                             {
                                 string lastStr = "";
                                 for (int i = 0; i < (6 - haxColetest.Length + 1); i++)
@@ -580,8 +581,8 @@ namespace PhotoSlip
                     cstinfo.UsetInforD.selectedColor = System.Drawing.Color.Red;
                     cstinfo.UsetInforD.borderColor = System.Drawing.Color.Red;
                     swfBackColor = cstinfo.UsetInfor.bgColor;
-                    // Nothing in this form frees this block. It is reached only through
-                    // Fun.CustomInforSelected.
+                    // It is reached only through Fun.CustomInforSelected, and freed once the
+                    // export has finished.
                     IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Fun.CustomInfor)));
                     Marshal.StructureToPtr(cstinfo, ptr, false);
                     Fun.CustomInforSelected = ptr;
@@ -632,9 +633,17 @@ namespace PhotoSlip
             AddHanleParams AddHanle = new AddHanleParams(frm2.Handle, FrmPtr2);
             thread.Start(AddHanle);
             DialogResult resint = frm2.ShowDialog();
+            thread.Join();
+            Marshal.FreeHGlobal(FrmPtr2);
+            IntPtr exportPtr = Fun.CustomInforSelected;
+            Fun.CustomInforSelected = OrPtr;
+            if (exportPtr != OrPtr)
+            {
+                Marshal.DestroyStructure(exportPtr, typeof(Fun.CustomInfor));
+                Marshal.FreeHGlobal(exportPtr);
+            }
             if (resint == DialogResult.OK)
             {
-                Fun.CustomInforSelected = OrPtr;
                 AddTempList();
                 // If this form was shown with ShowDialog, setting DialogResult closes it and
                 // returns OK.
@@ -782,7 +791,7 @@ namespace PhotoSlip
                                         string haxColetest = element.GetAttribute("value");
 
                                         haxColetest = haxColetest.Replace("0x", "#");
-                                        if (haxColetest.Length < 6)
+                                        if (haxColetest.Length < 7)
                                         {
                                             string lastStr = "";
                                             for (int i = 0; i < (6 - haxColetest.Length + 1); i++)

@@ -265,7 +265,7 @@ namespace PhotoSlip
                 }
                 else if (xe.Name == "Company_Page")
                 {
-                    ReleaseInfo.ProductPage = xe.InnerText.ToString();
+                    ReleaseInfo.CompanyPage = xe.InnerText.ToString();
                 }
 
                 else if (xe.Name == "Help_URL")

@@ -13,7 +13,7 @@ namespace PhotoSlip
         public const int WM_COPYDATA = 0x004A;
         public const int WM_SIZE = 0x0005;
         public const int WM_SHOWWINDOW = 0x0018;
-        public const int WM_USER = 0x0608;
+        public const int WM_USER = 0x0400;
 
         [DllImport("user32.dll", SetLastError = true)]
         public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);

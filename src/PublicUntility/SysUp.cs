@@ -327,8 +327,8 @@ namespace PublicUntility
                 }
                 else if (k > -1)
                 {
-                    //服务器上有新文件
-                    if (serverLastVersion.CompareTo(localArr[k + 1].ToString()) > 0)
+                    //服务器上有新文件 (compared part by part as numbers, so 10 is above 9)
+                    if (new Version(serverLastVersion).CompareTo(new Version(localArr[k + 1].ToString())) > 0)
                     {
                         listFile.Add(name);
                         count++;
@@ -377,10 +377,10 @@ namespace PublicUntility
         /// <returns></returns>
         public static void LoadUpdateXML()
         {
-            MainName = ReleaseInfo.RegistName;
+            MainName = ReleaseInfo.RegistryName;
             UpdateVersion = ReleaseInfo.Version;
             UpdaterUrl = ReleaseInfo.UpgradeURL;
-            mainAppExe = ReleaseInfo.ProdectName;
+            mainAppExe = ReleaseInfo.ProductName;
 
             UpdateXMLUrl = UpdaterUrl + @"UpdateList.xml";
             tempUpdatePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + MainName;
@@ -444,7 +444,7 @@ namespace PublicUntility
             //新的版本大于原来的版本
             if (!string.IsNullOrEmpty(AutoVersion))
             {
-                if (AutoVersion.Trim().CompareTo(UpdateVersion.Trim()) > 0)
+                if (new Version(AutoVersion.Trim()).CompareTo(new Version(UpdateVersion.Trim())) > 0)
                 {
                     update = true;
                 }

@@ -60,11 +60,13 @@ namespace PhotoSlip.Tests
                     App.Field<NumericUpDown>(size, "WidthBox").Value = 1000;
                     App.Call(size, "OkBtn_Click", null, EventArgs.Empty);
                 });
-                // Past the size the editor page is asked, and with no browser engine its Document is null.
-                Exception stop = Assert.Throws<TargetInvocationException>(() => App.Call(design, "NewXmlBtn_Click", null, EventArgs.Empty));
-                Assert.IsType<NullReferenceException>(stop.InnerException);
+                // With no browser engine the editor page has no Document; New, Preview and Open leave it be.
+                App.Call(design, "NewXmlBtn_Click", null, EventArgs.Empty);
                 Assert.Equal(1000, App.Field<int>(design, "Twidth"));
                 Assert.Equal(720, App.Field<int>(design, "Theight"));
+                App.Call(design, "PreviewBtn_Click", null, EventArgs.Empty);
+                App.WhenDialogShown(dialog => dialog.DialogResult = DialogResult.Cancel);
+                App.Call(design, "OpenFileBtn_Click", null, EventArgs.Empty);
             }
         }
     }

@@ -171,6 +171,29 @@ namespace PhotoSlip.Tests
         }
 
         [Fact]
+        public void TheStripsLeftArrowStopsAtTheStart()
+        {
+            foreach (string name in new[] { "edit-d", "edit-e", "edit-f" })
+            {
+                fileInfo photo = new fileInfo(Gradient(name, 400, 300));
+                Fun.FileInforList.Add(photo);
+                photo.SetTempBmpFile(new Size(85, 70));
+            }
+            int value = -1;
+            Edit(photos[0], form =>
+            {
+                while (App.Field<Timer>(form, "timer1").Enabled)
+                    Application.DoEvents();
+                HListView strip = App.Field<HListView>(form, "hListView1");
+                Assert.Equal(6, strip.PaneList.Count);
+                strip.HorizontalScroll.Value = 5;
+                App.Call(App.Field<NewButton>(form, "MoveLeftBtn"), "OnClick", EventArgs.Empty);
+                value = strip.HorizontalScroll.Value;
+            });
+            Assert.Equal(0, value);
+        }
+
+        [Fact]
         public void EachEffectGivesAPictureComputedFromTheInput()
         {
             ThreadBmp render = new ThreadBmp(photos[0]);

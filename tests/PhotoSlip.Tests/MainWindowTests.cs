@@ -66,6 +66,19 @@ namespace PhotoSlip.Tests
         }
 
         [Fact]
+        public void TheWheelStopsAtTheBottomOfThePhotoList()
+        {
+            main.AddPhotos(Enumerable.Repeat(Photos.Make("a", 400, 300), 12).ToArray());
+            Application.DoEvents();
+            VScrollProperties bar = PhotoList.VerticalScroll;
+            Assert.True(bar.Maximum > 0);
+            bar.Value = bar.Maximum;
+            App.Call(PhotoList, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
+            App.Call(PhotoList, "timer1_Tick", null, EventArgs.Empty);
+            Assert.Equal(bar.Maximum, bar.Value);
+        }
+
+        [Fact]
         public void CancellingTheAddDialogAddsNothing()
         {
             App.WhenDialogShown(dialog => dialog.DialogResult = DialogResult.Cancel);
@@ -102,6 +115,44 @@ namespace PhotoSlip.Tests
             App.Call(musicList.ItemList[0], "Setting_IB_Click", null, EventArgs.Empty);
             Assert.Equal("two.mp3", musicList.ItemList.Single().Caption);
             Assert.Equal(Photos.Track("two"), Fun.MusicFileInforList.Single().FileName);
+        }
+
+        static void Click(MusicView strip, MusicItem tile, bool ctrl)
+        {
+            // Ctrl held down, as MusicView_KeyDown records it.
+            typeof(MusicView).GetField("IsContDown", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(strip, ctrl);
+            MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            App.Call(tile, "OnMouseDown", press);
+            App.Call(tile, "OnMouseUp", press);
+        }
+
+        [Fact]
+        public void TheMusicStripScrollsSelectsAndDeletesTilesInStep()
+        {
+            MusicView strip = App.Field<MusicView>(main, "MusicList");
+            Control right = App.Field<Control>(main, "MusicRightBtn");
+            main.AddMusic(new[] { "one", "two", "three", "four" }.Select(Photos.Track).ToArray());
+            Assert.True(right.Visible);
+            App.Call(strip.ItemList[3], "Setting_IB_Click", null, EventArgs.Empty);
+            Assert.False(right.Visible);
+
+            main.AddMusic(new[] { "five", "six" }.Select(Photos.Track).ToArray());
+            MusicItem[] tiles = strip.ItemList.ToArray();
+            Click(strip, tiles[3], false);
+            Assert.True(tiles[3].Right <= strip.Width);
+            for (int i = 1; i < tiles.Length; i++)
+                Assert.Equal(tiles[i - 1].Right + 4, tiles[i].Left);
+
+            // A plain click inside a Ctrl selection narrows it on release; a Ctrl-click then adds.
+            Click(strip, tiles[1], true);
+            Click(strip, tiles[1], false);
+            Click(strip, tiles[2], true);
+            Assert.Equal(new[] { tiles[1], tiles[2] }, strip.SelItemList);
+
+            // A selected tile deleted by its own button leaves the selection before Delete is pressed.
+            App.Call(tiles[2], "Setting_IB_Click", null, EventArgs.Empty);
+            strip.MusicView_KeyUp(strip, new KeyEventArgs(Keys.Delete));
+            Assert.Equal(new[] { "one", "five", "six" }.Select(Photos.Track), Fun.MusicFileInforList.Select(track => track.FileName));
         }
 
         [Fact]

@@ -143,8 +143,10 @@ namespace PhotoSlip.Tests
             Assert.Equal(1, kept.UsetInfor.bgAlpha);
         }
 
-        [Fact]
-        public void SettingsCancelRestoresTheEntry()
+        [Theory]
+        [InlineData("CancelBtn_Click")]
+        [InlineData("ExitBtn_Click")]
+        public void SettingsCancelRestoresTheEntry(string close)
         {
             IntPtr entry = Fun.CustomDictList[1];
             Fun.CustomInfor original = Entry(entry);
@@ -154,7 +156,7 @@ namespace PhotoSlip.Tests
                 App.Field<NewCheckButton>(form, "AutoCheck").Checked = !original.UsetInfor.musicAutoPlay;
                 App.Call(form, "TrackBar_TrackMouseUp", 30);
                 changedAlpha = Entry(entry).UsetInfor.bgAlpha;
-                App.Call(form, "CancelBtn_Click", null, EventArgs.Empty);
+                App.Call(form, close, null, EventArgs.Empty);
             });
             Fun.CustomInfor restored = Entry(entry);
             Assert.Equal(30, changedAlpha);

@@ -154,8 +154,9 @@ namespace PhotoSlip.CustContrls
             // Double buffering keeps the full repaint from flickering while the thumb is dragged
             // and the bar is redrawn on each move.
             DoubleBuffered = true;
-            // Any resize recomputes the thumb rectangle, since its X position depends on
-            // ProgressWidth and Height.
+            // Any resize recomputes the offsets and the bar size, then the thumb rectangle, since
+            // its X position depends on ProgressWidth and Height.
+            SizeChanged += delegate { SetElementOffset(); };
             SizeChanged += new EventHandler(BtnRectangleChanged);
             Height = 14;
             Width = 100;
@@ -263,8 +264,8 @@ namespace PhotoSlip.CustContrls
                     SetElementOffset();
                     BtnRectangleChanged(this, new EventArgs());
 
-                    //局部刷新
-                    Invalidate(_valueBtnRectangle);
+                    // The whole bar is repainted, so the bar under the new thumb is drawn again.
+                    Invalidate();
                 }
             }
         }
@@ -312,6 +313,15 @@ namespace PhotoSlip.CustContrls
                 // fill width calculations.
                 value = value <= 0 ? 1 : value;
                 _maxValue = value;
+                // A lower maximum also brings the value and the drawn position down to it.
+                if (_value > _maxValue)
+                {
+                    Value = _maxValue;
+                }
+                if (_valueTemp > _maxValue)
+                {
+                    ValueTemp = _maxValue;
+                }
             }
         }
 
@@ -644,8 +654,8 @@ namespace PhotoSlip.CustContrls
             //调用基类方法
             base.OnPaint(e);
 
-            // When the repaint covers only the thumb rectangle, as with the partial invalidate in
-            // ValueBtnImage, the bar is not redrawn; only the thumb is.
+            // When the repaint covers only the thumb rectangle the bar is not redrawn; only the
+            // thumb is. ValueBtnImage repaints the whole control.
             if (!_valueBtnRectangle.Equals(e.ClipRectangle))
             {
                 //优先画背景图片
@@ -655,7 +665,10 @@ namespace PhotoSlip.CustContrls
                 }
                 else//显示背景图片为空时填充背景图片
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(BackColor), _elementOffset_h, _elementOffset_v, ProgressWidth, ProgressHeight);
+                    using (SolidBrush brush = new SolidBrush(BackColor))
+                    {
+                        e.Graphics.FillRectangle(brush, _elementOffset_h, _elementOffset_v, ProgressWidth, ProgressHeight);
+                    }
                 }
                 //如果有前景图片优先显示前景图片
                 if (ForeImage != null && ValueTemp != 0 && MaxValue != 0)
@@ -680,7 +693,10 @@ namespace PhotoSlip.CustContrls
                 }
                 else//无前景图片时则采用填充方法设置前景色显示当前前景进度值
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(ForeColor), _elementOffset_h, _elementOffset_v, ProgressWidth * ValueTemp / MaxValue, ProgressHeight);
+                    using (SolidBrush brush = new SolidBrush(ForeColor))
+                    {
+                        e.Graphics.FillRectangle(brush, _elementOffset_h, _elementOffset_v, ProgressWidth * ValueTemp / MaxValue, ProgressHeight);
+                    }
                 }
             }
 
@@ -696,7 +712,10 @@ namespace PhotoSlip.CustContrls
                     }
                     else
                     {
-                        e.Graphics.FillEllipse(new SolidBrush(ValueBtnColor), _valueBtnRectangle);
+                        using (SolidBrush brush = new SolidBrush(ValueBtnColor))
+                        {
+                            e.Graphics.FillEllipse(brush, _valueBtnRectangle);
+                        }
                     }
                 }
             }

@@ -238,7 +238,7 @@ namespace PhotoSlip.CustContrls
                 }
                 else if (this.IsMouseEnter)
                 {
-                    this.SetBackgroudImage(this.ButtonBackground.MouseDown);
+                    this.SetBackgroudImage(this.ButtonBackground.MouseEnter);
                 }
                 else
                 {
@@ -292,7 +292,10 @@ namespace PhotoSlip.CustContrls
                 y = this.Padding.Top + 3;
             }
 
-            e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), new System.Drawing.PointF(x, y));
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+            {
+                e.Graphics.DrawString(this.Text, this.Font, brush, new System.Drawing.PointF(x, y));
+            }
         }
 
         private bool _isMouseDown;

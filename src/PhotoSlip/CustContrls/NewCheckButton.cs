@@ -139,13 +139,19 @@ namespace PhotoSlip.CustContrls
 					{
 						if (IsDown)
 						{
-							g.DrawImage(NoBtn.MouseDown,DrawLoc);
-							return;
+							if (NoBtn.MouseDown != null)
+							{
+								g.DrawImage(NoBtn.MouseDown,DrawLoc);
+								return;
+							}
 						}
 						else
 						{
-							g.DrawImage(NoBtn.MouseOn,DrawLoc);
-							return;
+							if (NoBtn.MouseOn != null)
+							{
+								g.DrawImage(NoBtn.MouseOn,DrawLoc);
+								return;
+							}
 						}
 					}
 					else
@@ -174,13 +180,19 @@ namespace PhotoSlip.CustContrls
 					{
 						if (IsDown)
 						{
-							g.DrawImage(YesBtn.MouseDown,DrawLoc);
-							return;
+							if (YesBtn.MouseDown != null)
+							{
+								g.DrawImage(YesBtn.MouseDown,DrawLoc);
+								return;
+							}
 						}
 						else
 						{
-							g.DrawImage(YesBtn.MouseOn,DrawLoc);
-							return;
+							if (YesBtn.MouseOn != null)
+							{
+								g.DrawImage(YesBtn.MouseOn,DrawLoc);
+								return;
+							}
 						}
 					}
 					else

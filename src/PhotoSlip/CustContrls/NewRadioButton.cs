@@ -103,6 +103,7 @@ namespace PhotoSlip.CustContrls
             // The clip rectangle is refilled with BackColor first so that transparent pixels in
             // the state bitmap show the control colour and not the stale frame.
             graphics.FillRectangle(MyBrush, pevent.ClipRectangle);            
+            MyBrush.Dispose();
 
             //图标(更新界面时,鼠标状态保持不变)
             //画一个像素空白
@@ -201,6 +202,8 @@ namespace PhotoSlip.CustContrls
                 // Create point for upper-left corner of drawing.
                 PointF pointF = DrawRectangle.Location;
                 pointF.X = DrawRectangle.X;
+                graphics.DrawString(_text, this.Font, textbrush, pointF);
+                textbrush.Dispose();
             }
         }
         /// <summary>

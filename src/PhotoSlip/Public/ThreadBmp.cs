@@ -59,13 +59,12 @@ namespace PhotoSlip.Public
             MemoryStream ms = new MemoryStream();
             BgBmp.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
 
-            bytes = ms.GetBuffer();
+            bytes = ms.ToArray();
             ms.Dispose();
 
-            fixed (byte* PixelBuff = bytes)
-            {
-                ptr = new IntPtr((void*)PixelBuff);
-            }
+            // The bytes stay pinned until the message has been handled.
+            GCHandle pin = GCHandle.Alloc(bytes, GCHandleType.Pinned);
+            ptr = pin.AddrOfPinnedObject();
 
 
 
@@ -92,6 +91,7 @@ namespace PhotoSlip.Public
 
             //这是大图
             FunDLL.SendMessage(Hanle, 1125, bytes.Length, ptr);
+            pin.Free();
         }
 
         /// <summary>
@@ -200,9 +200,13 @@ namespace PhotoSlip.Public
             }
             catch (Exception ex)
             {
-                // After the message the method carries on and wraps whatever the filter returned.
+                // After the message the failure goes on to the caller, as there is no picture.
                 MessageBox.Show(ex.ToString());
-
+                throw;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(SourceBmp);
             }
             // TargetScan0 carries the pixel format and scan0 the pixel pointer. EffectBmp does not
             // own that memory, so it is copied into returnBmp before being disposed.
@@ -301,6 +305,8 @@ namespace PhotoSlip.Public
             g.DrawImage(OutBmp, imgrect);
             g.ResetTransform();
             g.Dispose();
+            // The incoming picture is replaced by the result below.
+            OutBmp.Dispose();
 
 
             //得到裁剪后图片

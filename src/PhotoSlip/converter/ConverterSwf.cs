@@ -69,8 +69,9 @@ namespace PhotoSlip.converter
         /// <param name="TempTempFile">送ave 影片用的設定xml</param>
         public ConverterSwf(IntPtr Handle,bool IsPreview , string TempTempFile = "")
         {
-            // Any exception from the copy or XML steps is caught here. A failed run can leave
-            // cfg.xml or library.xml missing or half written.
+            // Any exception from the copy or XML steps is caught here. A failed run then removes
+            // cfg.xml and library.xml, so packaging the folder fails instead of packing an
+            // incomplete slideshow.
             try
             {
 
@@ -163,6 +164,11 @@ namespace PhotoSlip.converter
             }
             catch (Exception)
             {
+                if (Directory.Exists(TempPath))
+                {
+                    File.Delete(TempPath + "\\cfg.xml");
+                    File.Delete(TempPath + "\\library.xml");
+                }
             }
         }
 
@@ -599,7 +605,12 @@ namespace PhotoSlip.converter
                 Fun.TemplateStruct templetstruct = Fun.TemplateRList[usersetinfor.CustomType - 1];
 
                 string setXMl = string.Empty;
-                if (templetstruct.templetTypeName == "Custom")
+                // Same source file, with the same priority, as the other mode and SaveLibraryXML.
+                if (CusTempTempFile != "")
+                {
+                    setXMl = CusTempTempFile;
+                }
+                else if (templetstruct.templetTypeName == "Custom")
                 {
                     setXMl = templetstruct.templetPath + @"\" + Path.GetFileNameWithoutExtension(usersetinfor.CustomPath) + ".xml";
                 }
@@ -837,7 +848,7 @@ namespace PhotoSlip.converter
 
                         if (Fun.SwfcombineArgR.Is_package == 0)
                         {
-                            element1.SetAttribute("value", "asset/trans/" + System.IO.Path.GetFileName(dirPath));
+                            element1.SetAttribute("value", "asset/trans/" + "transition" + Convert.ToString(transIndex) + ".swf");
                         }
                         else
                         {
@@ -848,9 +859,8 @@ namespace PhotoSlip.converter
 
 
 
-                        // The size is taken from the dictionary's original path, not from the
-                        // copied swf.
-                        FileInfo fInfo = new FileInfo(tempName.Value);
+                        // The size is taken from the swf that was copied.
+                        FileInfo fInfo = new FileInfo(dirPath);
                         int kb1;
                         kb1 = (int)(fInfo.Length);
                         element1.SetAttribute("size", Convert.ToString(kb1));
@@ -945,9 +955,9 @@ namespace PhotoSlip.converter
         private void SaveLibraryXML()
         {
             XmlDocument doc = new XmlDocument();
-            // The declaration is added as a processing instruction. The file is later written with
-            // the system default encoding, not the declared ASCII.
-            XmlProcessingInstruction newPI = doc.CreateProcessingInstruction("xml", "version=\"1.0\" encoding=\"ASCII\" ");
+            // The declaration is added as a processing instruction. The file is later written in
+            // the declared UTF-8, as cfg.xml is.
+            XmlProcessingInstruction newPI = doc.CreateProcessingInstruction("xml", "version=\"1.0\" encoding=\"utf-8\" ");
             doc.AppendChild(newPI);
             XmlElement root = doc.CreateElement("", "lib", "");
             // These root attributes are written as fixed values.
@@ -1164,7 +1174,7 @@ namespace PhotoSlip.converter
 
             // InnerXml is written without the indentation or declaration handling that
             // XmlDocument.Save would add.
-            File.WriteAllText(TempPath + "\\library.xml", doc.InnerXml, Encoding.Default);
+            File.WriteAllText(TempPath + "\\library.xml", doc.InnerXml, new UTF8Encoding(false));
 
         }
         #endregion

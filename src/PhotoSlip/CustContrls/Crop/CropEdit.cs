@@ -53,6 +53,10 @@ namespace PhotoSlip.CustContrls.Crop
                 // The preview is sized from the control's Width, Height and PaddingAll at this
                 // moment. Resizing the control or changing PaddingAll later has no effect until
                 // another image is set.
+                if (Thumimage != null)
+                {
+                    Thumimage.Dispose();
+                }
                 GetBmp(out Thumimage, uimage);
 
                 uimage.Dispose();//释放GDI+资源
@@ -118,6 +122,7 @@ namespace PhotoSlip.CustContrls.Crop
             g.DrawImage(Resources.PointPic, LeftBottomRect, 0, 0, 8, 8, GraphicsUnit.Pixel);
             g.DrawImage(Resources.PointPic, BottomRect, 0, 0, 8, 8, GraphicsUnit.Pixel);
             g.DrawImage(Resources.PointPic, RightBottomRect, 0, 0, 8, 8, GraphicsUnit.Pixel);
+            drawPinBrush.Dispose();
         }
 
         private Rectangle DrawImageRect = new Rectangle(0, 0, 20, 20);
@@ -140,8 +145,10 @@ namespace PhotoSlip.CustContrls.Crop
         private void DrawImage(Graphics g)
         {
             g.DrawImage(Thumimage, DrawImageRect, 0, 0, DrawImageRect.Width, DrawImageRect.Height, GraphicsUnit.Pixel);
-            SolidBrush s = new SolidBrush(Color.FromArgb(90, 120, 199, 255));
-            g.FillRectangle(s, DrawImageRect);
+            using (SolidBrush s = new SolidBrush(Color.FromArgb(90, 120, 199, 255)))
+            {
+                g.FillRectangle(s, DrawImageRect);
+            }
         }
 
         /// <summary>
@@ -198,8 +205,8 @@ namespace PhotoSlip.CustContrls.Crop
             // Centring example: a 200-wide preview in the 400-wide container starts at x = 4 +
             // (400 - 200) / 2 = 104.
             DrawImageRect = new Rectangle(containerRect.Left + (containerRect.Width - Thumimage.Width) / 2, containerRect.Top + (containerRect.Height - Thumimage.Height) / 2, Thumimage.Width, Thumimage.Height);
-            // The committed frame starts as the full preview.
-            DrawLineRect = DrawImageRect;
+            // The committed, moving and applied frames start as the full preview.
+            DrawLineRect = TempMoveRect = ApplyRect = DrawImageRect;
 
             g2.Dispose();
         }

@@ -197,6 +197,7 @@ namespace PhotoSlip.CustContrls.EffectView
                 }
                 e.Graphics.DrawString(stemp, font, brush, point);
                 font.Dispose();
+                brush.Dispose();
             }
         }
         /// <summary>

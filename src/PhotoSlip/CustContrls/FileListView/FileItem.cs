@@ -164,7 +164,12 @@ namespace PhotoSlip.CustContrls.FileListView
         {
             set
             {
+                Bitmap old = thumImage;
                 GetBmp(out thumImage, (Bitmap)value);
+                if (old != null)
+                {
+                    old.Dispose();
+                }
                 this.Refresh();
             }
             get
@@ -384,7 +389,7 @@ namespace PhotoSlip.CustContrls.FileListView
             Rectangle r = new Rectangle(0, 0, Width, Height);
             if (IsEnter)
             {
-                if (Background != null && Background.MouseEnter != null)
+                if (Background != null && Background.Selected != null)
                 {
                     g.DrawImage(Background.Selected, r);
                 }
@@ -421,6 +426,11 @@ namespace PhotoSlip.CustContrls.FileListView
         /// </summary>
         public void Painbackimage()
         {
+            if (tempbackimage != null)
+            {
+                this.g.Dispose();
+                tempbackimage.Dispose();
+            }
             tempbackimage = new Bitmap(this.Width, this.Height);
             this.g = Graphics.FromImage(tempbackimage);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -627,8 +637,9 @@ namespace PhotoSlip.CustContrls.FileListView
         /// <returns></returns>
         private int LoWord(int number)
         {
-            if (((number & 0xffff) <= 0xffff) && ((number & 0xffff) > 0x0BB8))
-                return (number & 0xffff) - 0xffff;
+            // A signed 16-bit value: above 0x7FFF it is negative, e.g. 0xFFF6 gives -10.
+            if (((number & 0xffff) <= 0xffff) && ((number & 0xffff) > 0x7FFF))
+                return (number & 0xffff) - 0x10000;
             else
                 return (number & 0xffff);
         }
@@ -645,9 +656,9 @@ namespace PhotoSlip.CustContrls.FileListView
 
                     if (IsMouseDown == true)
                     {
-                        cxClient = this.LoWord(m.LParam.ToInt32());
+                        cxClient = this.LoWord((int)m.LParam.ToInt64());
 
-                        cyClient = this.HiWord(m.LParam.ToInt32());
+                        cyClient = this.HiWord((int)m.LParam.ToInt64());
                         MoveP = new Point(cxClient, cyClient);
                         MoveP = this.PointToScreen(MoveP);
                         if (Moudrp != null)
@@ -659,7 +670,7 @@ namespace PhotoSlip.CustContrls.FileListView
                 case WM_LBUTTONDOWN: //左键按下
                     IsMouseDown = true;
                     SetCapture(this.Handle);
-                    DownP = new Point(this.LoWord(m.LParam.ToInt32()), this.HiWord(m.LParam.ToInt32()));
+                    DownP = new Point(this.LoWord((int)m.LParam.ToInt64()), this.HiWord((int)m.LParam.ToInt64()));
 
                     Point P = this.PointToScreen(DownP);
 
@@ -675,7 +686,7 @@ namespace PhotoSlip.CustContrls.FileListView
                     IsMouseDown = false;
                     ReleaseCapture();
 
-                    UpP = new Point(this.LoWord(m.LParam.ToInt32()), this.HiWord(m.LParam.ToInt32()));
+                    UpP = new Point(this.LoWord((int)m.LParam.ToInt64()), this.HiWord((int)m.LParam.ToInt64()));
                     Point UP = this.PointToScreen(UpP);
                     if (MouUp != null)
                     {
@@ -713,9 +724,10 @@ namespace PhotoSlip.CustContrls.FileListView
                     ms.Position = 0;
                     ms.Write(bts, 0, bts.Length);
                     ms.Flush();
+                    ms.Position = 0;
                     Bitmap btp = new Bitmap(ms);
-                    ms.Dispose();
                     ThumImage = btp;
+                    ms.Dispose();
 
                     break;
                 default:

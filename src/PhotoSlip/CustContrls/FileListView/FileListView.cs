@@ -550,6 +550,11 @@ namespace PhotoSlip.CustContrls.FileListView
             {
                 temppan.Dispose();
             }
+            ItemList.Clear();
+            if (isEmptyHandler != null)
+            {
+                isEmptyHandler(true);
+            }
         }
 
         private void fileItem_MouUp(object sender, Point Point)
@@ -560,6 +565,9 @@ namespace PhotoSlip.CustContrls.FileListView
             {
                 DragForm.Dispose();
             }
+            Parent.Cursor = Cursors.Default;
+            Parent.Parent.Cursor = Cursors.Default;
+            Cursor = Cursors.Default;
             var index = ItemList.IndexOf(DragItem);
             // -1 means no target was marked during this press, so the order stays as it is.
             if (InsertId == -1)
@@ -615,9 +623,6 @@ namespace PhotoSlip.CustContrls.FileListView
                     changOrderHandler();
                 }
             }
-            Parent.Cursor = Cursors.Default;
-            Parent.Parent.Cursor = Cursors.Default;
-            Cursor = Cursors.Default;
         }
 
         private void fileItem_MouDown(object sender, Point Point)
@@ -804,9 +809,9 @@ namespace PhotoSlip.CustContrls.FileListView
                 // A step to 0 or below clamps to the top and ends the run.
                 if ((temp += stepint) > 0)
                 {
-                    this.VerticalScroll.Value += stepint;
-                    // Stopping once Maximum is reached keeps the next tick from setting Value past
-                    // Maximum, which the setter rejects with an exception.
+                    // A step past Maximum, which the setter rejects with an exception, clamps to
+                    // Maximum and ends the run.
+                    this.VerticalScroll.Value = Math.Min(temp, this.VerticalScroll.Maximum);
                     if (this.VerticalScroll.Value < this.VerticalScroll.Maximum)
                     {
                         sumstep--;

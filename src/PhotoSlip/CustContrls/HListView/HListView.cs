@@ -308,6 +308,10 @@ namespace PhotoSlip.CustContrls.HListView
                 {
                     SetObj(ObjFileInfor); //设置选中当前的对象
                 }
+
+                // Files after the first five are added on the right.
+                LeftCount = 0;
+                RightCount = Fun.FileInforList.Count - 5;
             }
             else
             {
@@ -381,11 +385,13 @@ namespace PhotoSlip.CustContrls.HListView
         {
             ObjFileInfor = objFileInfor;
 
-            entryPoint = new System.Threading.ThreadStart(this.EntryPointMethod);
+            // The new thread hands EntryPointMethod to the control's own thread, which creates the
+            // items and runs one call after another.
+            entryPoint = new System.Threading.ThreadStart(delegate { this.Invoke(new MethodInvoker(this.EntryPointMethod)); });
             ConvertWorkThread = new System.Threading.Thread(entryPoint);
             // AddItem(object) returns before any item exists: the strip is filled by
-            // EntryPointMethod on a new thread, so callers must not expect PaneList to be
-            // populated yet.
+            // EntryPointMethod once the control's thread runs it, so callers must not expect
+            // PaneList to be populated yet.
             ConvertWorkThread.Start();
         }
 
@@ -448,25 +454,25 @@ namespace PhotoSlip.CustContrls.HListView
         }
 
         /// <summary>
-        /// Scrolls only when the item lies outside the vertical bounds; otherwise it returns
-        /// without moving. Example: Top -20 with scroll value 50 gives 30. The result is clamped to
-        /// the scroll bar's Minimum and Maximum.
+        /// Scrolls only when the item lies outside the horizontal bounds; otherwise it returns
+        /// without moving. Example: Left -20 with scroll value 50 gives 30. The result is clamped
+        /// to the scroll bar's Minimum and Maximum.
         /// </summary>
         private void ShowSelectedItem(HlistItem item)
         {
             if (item == null) { return; }
-            int adjustY = -1;
-            if (item.Top < 0)
-                adjustY = this.VerticalScroll.Value + item.Top;
-            else if (item.Top + item.Height > this.Height)
-                adjustY = item.Top + item.Height - this.DisplayRectangle.Top - this.Height;
+            int adjustX = -1;
+            if (item.Left < 0)
+                adjustX = this.HorizontalScroll.Value + item.Left;
+            else if (item.Left + item.Width > this.Width)
+                adjustX = item.Left + item.Width - this.DisplayRectangle.Left - this.Width;
             else
                 return; //不需移动
-            if (adjustY > this.VerticalScroll.Maximum)
-                adjustY = this.VerticalScroll.Maximum;
-            else if (adjustY < this.VerticalScroll.Minimum)
-                adjustY = this.VerticalScroll.Minimum;
-            this.AutoScrollPosition = new Point(0, adjustY);
+            if (adjustX > this.HorizontalScroll.Maximum)
+                adjustX = this.HorizontalScroll.Maximum;
+            else if (adjustX < this.HorizontalScroll.Minimum)
+                adjustX = this.HorizontalScroll.Minimum;
+            this.AutoScrollPosition = new Point(adjustX, 0);
         }
 
         private void pane_Paint(object sender, PaintEventArgs e)
@@ -649,6 +655,8 @@ namespace PhotoSlip.CustContrls.HListView
             {
                 item.Dispose();//释放当前的资源
             }
+            this.PaneList.Clear();
+            SelectItem = null;
         }
 
 

@@ -27,8 +27,13 @@ namespace PhotoSlip.CustContrls.HListView
             set
             {
                 // The assigned bitmap is consumed: GetBmp disposes it after copying, so callers
-                // must not use it afterwards.
+                // must not use it afterwards. The previous thumbnail is disposed once replaced.
+                Bitmap old = thumImage;
                 GetBmp(out thumImage, value);
+                if (old != null)
+                {
+                    old.Dispose();
+                }
             }
         }
 

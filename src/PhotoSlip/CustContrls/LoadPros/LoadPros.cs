@@ -38,6 +38,11 @@ namespace PhotoSlip.CustContrls.LoadPros
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The timer started in the constructor stops with the control.
+                timer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -176,11 +181,15 @@ namespace PhotoSlip.CustContrls.LoadPros
         {
             if (this.TranMidBmp != null)
             {
+                if (this.TempTranMidBmp != null)
+                {
+                    this.TempTranMidBmp.Dispose();
+                }
                 this.TempTranMidBmp = new Bitmap(this.Width, this.TranMidBmp.Height);
                 Graphics g1 = Graphics.FromImage(this.TempTranMidBmp);
                 // Source rows from i down go to the top, and rows above i wrap to the bottom, so
                 // the image scrolls up by i rows.
-                if (i < this.TranMidBmp.Height - 1)
+                if (i < this.TranMidBmp.Height)
                 {
                     g1.DrawImage(this.TranMidBmp, new Rectangle(0, 0, this.TempTranMidBmp.Width, this.TempTranMidBmp.Height - i),
                         0, i, this.TempTranMidBmp.Width, this.TempTranMidBmp.Height - i, GraphicsUnit.Pixel);

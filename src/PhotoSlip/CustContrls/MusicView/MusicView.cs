@@ -181,6 +181,7 @@ namespace PhotoSlip.CustContrls.MusicView
             if (IsSelItem)
             {
                 ClearSelList(TempItem);
+                IsSelItem = false;
             }
         }
 
@@ -215,6 +216,7 @@ namespace PhotoSlip.CustContrls.MusicView
             }
             //从集合中移除
             ItemList.Remove(fileItem);
+            SelItemList.Remove(fileItem);
             //释放它
             fileItem.Dispose();
             SetLeftRightBtn();
@@ -232,9 +234,10 @@ namespace PhotoSlip.CustContrls.MusicView
             // 200, every tile moves left by 20.
             if (TempItem.Right > this.Width)
             {
+                int MinusChangeX = TempItem.Right - this.Width;
                 foreach (MusicItem TempItemloop in ItemList)
                 {
-                    TempItemloop.Left -= TempItem.Right - this.Width;
+                    TempItemloop.Left -= MinusChangeX;
                 }
             }
 
@@ -393,6 +396,8 @@ namespace PhotoSlip.CustContrls.MusicView
 
                 PointF captionPoint = TitleRect.Location;
                 e.Graphics.DrawString(fontDrawString, captionFont, captionBrush, captionPoint);
+                captionFont.Dispose();
+                captionBrush.Dispose();
             }
         }
         #endregion
@@ -540,6 +545,11 @@ namespace PhotoSlip.CustContrls.MusicView
                     {
                         ShowMoveBtn(false, true);
                         return;
+                    }
+                    // Every tile fits and the strip is not scrolled: no move button is needed.
+                    if (ItemList[0].Left >= paddingAll && ItemList[ItemList.Count - 1].Right <= this.Width)
+                    {
+                        ShowMoveBtn(false, false);
                     }
                 }
             }

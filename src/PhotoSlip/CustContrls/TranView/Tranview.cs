@@ -153,7 +153,7 @@ namespace PhotoSlip.CustContrls.TranView
             Rectangle PRect = new Rectangle(0, 0, item.Width, item.Height);
             if (item.IsSelected)
             {
-                if (this.SeleBackImage != null && this.SeleBackImage.MouseEnter != null)
+                if (this.SeleBackImage != null && this.SeleBackImage.Selected != null)
                 {
                     g.DrawImage(this.SeleBackImage.Selected, PRect);
                 }
@@ -241,6 +241,8 @@ namespace PhotoSlip.CustContrls.TranView
             {
                 item.Dispose();
             }
+            this.TranList.Clear();
+            this.SelTranItem = null;
         }
         #region 滚动相关
         public void ShowSelectedItem(TranItem item)

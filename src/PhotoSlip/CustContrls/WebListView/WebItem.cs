@@ -283,8 +283,8 @@ namespace PhotoSlip.CustContrls.WebListView
             #region 选择中
             if (IsSelected)
             {
-                // All three states test the MouseEnter image, not the image that is drawn.
-                if (Background != null && Background.MouseEnter != null)
+                // Each state tests the image that it draws.
+                if (Background != null && Background.Selected != null)
                 {
                     g.DrawImage(Background.Selected, borderRect);
                 }
@@ -298,7 +298,7 @@ namespace PhotoSlip.CustContrls.WebListView
             }
             else
             {
-                if (Background != null && Background.MouseEnter != null)
+                if (Background != null && Background.Default != null)
                 {
                     g.DrawImage(Background.Default, borderRect);
                 }
@@ -347,6 +347,7 @@ namespace PhotoSlip.CustContrls.WebListView
                 e.Graphics.DrawString(ss, drawFont, drawBrush, lpos);
 
                 drawFont.Dispose();
+                drawBrush.Dispose();
             }
             #endregion
             #region 画缩略图
@@ -414,12 +415,12 @@ namespace PhotoSlip.CustContrls.WebListView
         /// <returns></returns>
         private int LoWord(int number)
         {
-            // The low word is treated as negative when above 3000. For example, 0xFFF6 (65526)
-            // gives 65526 - 65535 = -9, while 120 stays 120. The second test is always true after
-            // masking.
-            if ((number & 0xffff) > 3000 && (number & 0xffff) <= 0xffff )
+            // The low word is a signed 16-bit value, negative when above 0x7FFF. For example,
+            // 0xFFF6 (65526) gives 65526 - 65536 = -10, while 120 stays 120. The second test is
+            // always true after masking.
+            if ((number & 0xffff) > 0x7fff && (number & 0xffff) <= 0xffff )
             {
-                return (number & 0xffff) - 0xffff;
+                return (number & 0xffff) - 0x10000;
 
             }
             else
@@ -441,8 +442,8 @@ namespace PhotoSlip.CustContrls.WebListView
                 case WM_MOUSEMOVE:
                     if (IsEnter)
                     {
-                        this.cxClient = LoWord((int)m.LParam);
-                        this.cyClient = HiWord((int)m.LParam);
+                        this.cxClient = LoWord((int)m.LParam.ToInt64());
+                        this.cyClient = HiWord((int)m.LParam.ToInt64());
                         MoveP = new System.Drawing.Point(this.cxClient, this.cyClient);
                         MoveP = this.PointToScreen(MoveP);
                         // The pointer is captured after MouseEnter, so moves outside the control
